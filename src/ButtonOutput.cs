@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ButtonOutput : MonoBehaviour {
+	
+	public virtual void OnButtonPressed () {
+		
+	}
+	
+}

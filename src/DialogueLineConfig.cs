@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[CreateAssetMenu(fileName = "DL_", menuName = "SwitchNShoot/Dialogue Line Config")]
+public class DialogueLineConfig : ScriptableObject
+{
+    public DialogueLine dialogueLine;
+}

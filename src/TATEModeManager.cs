@@ -1,0 +1,101 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TATEModeManager : MonoBehaviour
+{
+    public static TATEModeManager instance;
+
+    private static bool portraitMode = false;
+
+    public delegate void ModeChangedAction(bool portrait);
+
+    public static event ModeChangedAction OnModeChanged;
+
+    private void Awake()
+    {
+        if(App.IsArcadeBuild() == true)
+        {
+            Destroy(this);
+            return;
+        }
+        instance = this;
+        ApplyBoolSettingBasedOnIntValue( Preferences.instance.GetTATESetting() );
+    }
+
+    private void Update()
+    {
+        if (App.IsArcadeBuild() == true)
+        {
+            Debug.LogError("TATE Mode Manager is active in Arcade build.");
+            Destroy(this);
+            return;
+        }
+        if (Input.GetKeyDown(App.instance.chosenPlatformConfig.toggleTATE))
+        {
+            // Play sound
+            if (AudioPlayer.instance != null)
+            {
+                AudioPlayer.PlaySoundEffectNormal(AudioPlayer.instance.menuSelect, 0f);
+            }
+
+            ChangeMode();
+        }
+    }
+
+    private static void ApplyBoolSettingBasedOnIntValue(int setting)
+    {
+        if(setting == 0)
+        {
+            portraitMode = false;
+        }
+        else
+        {
+            portraitMode = true;
+        }
+    }
+
+    public static void ChangeMode()
+    {
+        if (App.IsArcadeBuild() == true)
+        {
+            Debug.LogError("Attempted to change TATE Mode in Arcade build.");
+            return;
+        }
+        int TATEmode = Preferences.instance.GetTATESetting();
+        TATEmode++;
+        
+        if(TATEmode > (int)TATEMode.RightSideUp)
+        {
+            TATEmode = (int)TATEMode.Off;
+        }
+        
+        ApplyBoolSettingBasedOnIntValue(TATEmode);
+        
+        Preferences.instance.SetTATESetting(TATEmode);
+
+        BroadcastChange();
+    }
+
+    private static void BroadcastChange()
+    {
+        if(OnModeChanged != null)
+        {
+            OnModeChanged(portraitMode);
+        }
+    }
+
+    public static bool IsPortraitMode()
+    {
+        return portraitMode;
+    }
+
+    // In portrait mode the horizontal and vertical shake amounts are swapped
+    public static Vector3 GetCameraShakeSettingsForCurrentMode(Vector3 settingsIfLandscape)
+    {
+        if(portraitMode == false)
+        {
+            return settingsIfLandscape;
+        }
+        return new Vector3(settingsIfLandscape.y, settingsIfLandscape.x, settingsIfLandscape.z);
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TestDefineSymbols : MonoBehaviour {
+	
+	void Start () {
+		Destroy ( this.gameObject );
+	}
+	
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TestShowPlatform : MonoBehaviour {
+	
+	void Start () {
+		Destroy ( this.gameObject );
+	}
+	
+}

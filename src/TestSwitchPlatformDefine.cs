@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TestSwitchPlatformDefine : MonoBehaviour {
+	
+	void Start () {
+		Debug.Log ("Not Switch");
+	}
+	
+}
