@@ -33,7 +33,7 @@ public class AudioPlayer : MonoBehaviour
 	/// <summary>
 	/// The pitch will be retrieved using secondary function
 	/// </summary>
-	public static void PlaySoundEffectNormal(AudioClip clip, float pitchVariance)
+	public static void PlaySoundEffectNormal(AudioClip clip, float pitchVariance = 0f)
 	{
 		if (pitchVariance == 0.0f)
 		{

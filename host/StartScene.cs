@@ -1,0 +1,73 @@
+/*
+ * The host's part: the Start scene, built in code. App with its sibling managers (kept across
+ * scenes), the status text, the border artwork and the screen wipe. App is made first, since the
+ * others read App.instance in Awake.
+ */
+using I2.Loc;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public static class StartScene
+    {
+        public static void Build()
+        {
+            Assets a = Scenes.Assets;
+            Options o = Scenes.Options;
+
+            GameObject appObject = Host.Build.Obj("App");
+            App app = appObject.Add<App>();
+            appObject.Add<Preferences>();
+            appObject.Add<LocalHighScores>();
+            appObject.Add<Stats>();
+            appObject.Add<ColourManager>().Set("colourPalettesStandard", a.Palettes, "colourPalettesSwitch", a.Palettes);
+            appObject.Add<FullScreenTracker>();
+            appObject.Add<DontDestroyOnLoad>();
+
+            GameObject antiCheat = Host.Build.Prefab("AntiCheat");
+            antiCheat.Add<AntiCheat>();
+            antiCheat.Add<DontDestroyOnLoad>();
+
+            app.Set("appConfig", a.AppConfig, "arcadeConfig", a.ArcadeConfig,
+                "platformConfig_PC", a.PlatformPC, "platformConfig_PC_Linux", a.PlatformLinux,
+                "platformConfig_NintendoSwitch", a.PlatformSwitch, "platformConfig_Android", a.PlatformAndroid,
+                "gameMode", o.Mode, "godMode", o.GodMode, "gifCaptureMode", o.GifCapture,
+                "hideArtworkInGifCaptureMode", true, "hideWeaponBarInGifCaptureMode", true,
+                "antiCheatPrefab", antiCheat.GetComponent<AntiCheat>(), "lockedIcon", new Sprite());
+            app.showTitleScreenWipe = true;
+
+            GameObject camera = Host.Build.Obj("Main Camera");
+            camera.tag = "MainCamera";
+            camera.Add<Camera>();
+
+            GameObject canvas = Host.Build.Obj("Canvas", null, true);
+            canvas.Add<Canvas>();
+            GameObject status = Host.Build.Obj("StatusText", canvas.transform, true);
+            status.Add<Text>();
+            Localize localize = status.Add<Localize>();
+            localize.Term = "SYS_Initialising";
+            status.Add<StartScreenStatusText>().Set("cLocalize", localize);
+
+            GameObject border = Host.Build.Obj("BorderArtwork", null, true);
+            border.Add<Canvas>();
+            border.Add<DontDestroyOnLoad>();
+            GameObject artworkParent = Host.Build.Obj("Artwork", border.transform, true);
+            GameObject full = Host.Build.Obj("ArtworkFull", artworkParent.transform, true);
+            full.Add<Image>();
+            full.SetActive(false);
+            GameObject simple = Host.Build.Obj("ArtworkSimple", artworkParent.transform, true);
+            simple.Add<Image>();
+            GameObject special = Host.Build.Obj("SpecialEventBanner", border.transform, true);
+            special.Add<Image>();
+            special.SetActive(false);
+            border.Add<BorderArtworkManager>().Set("artworkFull", full, "artworkSimple", simple, "artworkParent", artworkParent,
+                "showSpecialEventObjectsInEventBuild", true, "specialEventObjects", new[] { special });
+
+            GameObject wipe = Host.Build.Obj("ScreenWipe", null, true);
+            wipe.Add<Canvas>();
+            wipe.Add<DontDestroyOnLoad>();
+            wipe.Add<ScreenWipe>().Set("cAnimator", wipe.Add<Animator>());
+        }
+    }
+}

@@ -1,0 +1,12 @@
+/*
+ * A plain stand-in for this project of the namespace Prime31:
+ * the game's scripts only name it in a using line, and a namespace with no type does not exist
+ * for the compiler, so it holds one internal type that nothing uses. Nothing of the library
+ * itself is here.
+ */
+namespace Prime31
+{
+    internal static class NamespacePlaceholder
+    {
+    }
+}

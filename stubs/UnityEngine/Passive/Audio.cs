@@ -1,0 +1,78 @@
+/*
+ * Plain stand-in of the Unity engine for this project: audio. Nothing is heard. An AudioSource
+ * keeps its clip, volume and pitch and is playing from Play (or the end of PlayDelayed's delay)
+ * until Stop or Pause; PlayOneShot records the clip and the game time as the last one-shot
+ * played. AudioClip is a named asset with a length; AudioListener keeps the master volume.
+ */
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+        public float length = 1f;
+    }
+
+    public class AudioListener : Behaviour
+    {
+        public static float volume = 1f;
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f;
+        public float pitch = 1f;
+
+        bool playing;
+        float playFrom;
+        AudioClip oneShot;
+        float oneShotTime;
+
+        public bool isPlaying
+        {
+            get { return playing && Time.time >= playFrom; }
+        }
+
+        /// <summary>The clip PlayOneShot last played here (null if none), and when.</summary>
+        public AudioClip lastOneShot
+        {
+            get { return oneShot; }
+        }
+
+        public float lastOneShotTime
+        {
+            get { return oneShotTime; }
+        }
+
+        public void Play()
+        {
+            PlayDelayed(0f);
+        }
+
+        public void PlayDelayed(float delay)
+        {
+            playing = true;
+            playFrom = Time.time + delay;
+        }
+
+        public void Pause()
+        {
+            playing = false;
+        }
+
+        public void Stop()
+        {
+            playing = false;
+        }
+
+        public void PlayOneShot(AudioClip clip)
+        {
+            if (clip == null)
+            {
+                Debug.LogError("PlayOneShot was called with a null AudioClip.");
+                return;
+            }
+            oneShot = clip;
+            oneShotTime = Time.time;
+        }
+    }
+}
