@@ -312,7 +312,7 @@ public class App : MonoBehaviour
             {
                 //Remove preferences that only specify Default Keys, as we're now saving custom keys once they've been changed
                 Preferences.instance.DeleteKeyIfItExists("PrefInputQuitKey", false);
-                Preferences.instance.DeleteKeyIfItExists("PrefInputQuitKey", false);
+                Preferences.instance.DeleteKeyIfItExists("PrefInputQuitJoystick", false);
 
                 //Deleted Unsected score stored after player death on version 1.1, previously stored Kills & Sector instead of final score value
                 Preferences.instance.DeleteKeyIfItExists("UnreportedScoreKills", true);

@@ -30,11 +30,13 @@ namespace Tests
             Options first = Harness.Boot();
             Object.Destroy(App.instance.gameObject);
             PlayerPrefs.SetString("PrefInputQuitKey", "Q");
+            PlayerPrefs.SetString("PrefInputQuitJoystick", "JoystickButton3");
             ObscuredPrefs.SetInt("UnreportedScoreKills", 5);
             ObscuredPrefs.SetFloat("LastSavedVersionNumber", 1.0f);
             PlayerPrefs.Save();
             Harness.Boot(data: first.Data);
             Assert.Contains("Deleted PlayerPrefs key: PrefInputQuitKey", Harness.Log.ToString());
+            Assert.Contains("Deleted PlayerPrefs key: PrefInputQuitJoystick", Harness.Log.ToString());
             Assert.Contains("Deleted ObscuredPrefs key: UnreportedScoreKills", Harness.Log.ToString());
             Assert.Equal(1.2f, ObscuredPrefs.GetFloat("LastSavedVersionNumber", 0f));
             PlayerPrefs.SetString("PrefInputQuitKey", "Q");
