@@ -15,6 +15,11 @@ namespace Host
         public PlatformConfig PlatformSwitch;
         public PlatformConfig PlatformAndroid;
         public ColourPaletteConfig[] Palettes;
+        // Title scene: the menu buttons' highlight lines (by token, DL_BUTTON_*), the text box layout
+        // for Japanese, Russian and Chinese, and the config of the plain NewButton.
+        public DialogueLineConfig[] ButtonLines;
+        public LanguageBasedTextOverrideConfig TextOverrideCJK;
+        public ButtonConfig MoreGamesButton;
 
         public Assets(Options options)
         {
@@ -32,6 +37,18 @@ namespace Host
                 Palette("Sunset", "#2E1A47", "#FFD3A5", "#5C2751", "#FF6F59", "#F9C80E", "#43BCCD", "#EA3546", "#662E9B", "#FFFFFF"),
                 Palette("Ice", "#0B1F3A", "#E8F1F2", "#1B3B6F", "#A3CEF1", "#6096BA", "#274C77", "#FFFFFF", "#8B8C89", "#DDE6ED"),
             };
+            string[] lines = { "Play", "Options", "Colours", "Stats", "Language", "Quit", "MoreGames" };
+            ButtonLines = new DialogueLineConfig[lines.Length];
+            for (int i = 0; i < lines.Length; i++)
+            {
+                DialogueLine line = new DialogueLine("", i == 5 ? Emotion.Sad : Emotion.Neutral);
+                line.localisedToken = "DL_BUTTON_" + lines[i];
+                ButtonLines[i] = Build.Asset<DialogueLineConfig>("DL_BUTTON_" + lines[i], "dialogueLine", line);
+            }
+            TextOverrideCJK = Build.Asset<LanguageBasedTextOverrideConfig>("LanguageBasedTextOverride_CJK", "setBestFit", true,
+                "bestFitMin", 6, "bestFitMax", 12, "setBaseFontSize", true, "baseFontsize", 10, "lineSpacing", 0.8f, "topMargin", -2f);
+            MoreGamesButton = Build.Asset<ButtonConfig>("ButtonConfig_MoreGames", "icon", new Sprite { name = "IconMoreGames" },
+                "labelLocalisationID", "BUTTON_LABEL_MoreGames", "dialogueOnHighlight", ButtonLines[6]);
         }
 
         static ColourPaletteConfig Palette(string name, params string[] colours)

@@ -96,7 +96,7 @@ namespace Host
             }
         }
 
-        /// <summary>One command of the key script; false ends the run.</summary>
+        /// <summary>One command of the key script; false ends the run. A press takes two frames: down, then up.</summary>
         public static bool Run(string line)
         {
             string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -114,11 +114,11 @@ namespace Host
                     {
                         Input.Press(Enum.Parse<KeyCode>(words[i], true));
                     }
-                    Engine.Step();
+                    Frames(2f / 60f);
                     return true;
                 case "touch":
                     Input.Tap();
-                    Engine.Step();
+                    Frames(2f / 60f);
                     return true;
                 case "screen":
                     Console.Out.Write(ScreenText.Describe());

@@ -1,7 +1,8 @@
 /*
  * The host's part: the Start scene, built in code. App with its sibling managers (kept across
  * scenes), the status text, the border artwork and the screen wipe. App is made first, since the
- * others read App.instance in Awake.
+ * others read App.instance in Awake. Also the prefabs App spawns by platform and option: anti-cheat,
+ * the arcade credits display (Arcade) and the GIF capture canvas (--gif-capture).
  */
 using I2.Loc;
 using UnityEngine;
@@ -34,7 +35,8 @@ namespace Host
                 "platformConfig_NintendoSwitch", a.PlatformSwitch, "platformConfig_Android", a.PlatformAndroid,
                 "gameMode", o.Mode, "godMode", o.GodMode, "gifCaptureMode", o.GifCapture,
                 "hideArtworkInGifCaptureMode", true, "hideWeaponBarInGifCaptureMode", true,
-                "antiCheatPrefab", antiCheat.GetComponent<AntiCheat>(), "lockedIcon", new Sprite());
+                "antiCheatPrefab", antiCheat.GetComponent<AntiCheat>(), "lockedIcon", new Sprite(),
+                "arcadeCreditsPrefab", ArcadeCreditsDisplayPrefab(), "gifCaptureCanvas", GifCaptureCanvasPrefab());
             app.showTitleScreenWipe = true;
 
             GameObject camera = Host.Build.Obj("Main Camera");
@@ -68,6 +70,53 @@ namespace Host
             wipe.Add<Canvas>();
             wipe.Add<DontDestroyOnLoad>();
             wipe.Add<ScreenWipe>().Set("cAnimator", wipe.Add<Animator>());
+        }
+
+        /// <summary>
+        /// The arcade cabinet's credits corner, kept across scenes: the count (or FREE PLAY), the
+        /// CREDITS label shown outside free play, a free-play marker, the consolation-credit note and
+        /// the staff text for the operator's keys. MuteAttractMode rides along, as it lives as long.
+        /// </summary>
+        static ArcadeCreditsDisplay ArcadeCreditsDisplayPrefab()
+        {
+            GameObject display = Host.Build.Prefab("ArcadeCreditsDisplay", true);
+            display.Add<Canvas>();
+            display.Add<DontDestroyOnLoad>();
+            display.Add<MuteAttractMode>();
+            Text credits = Label(display.transform, "CreditsText", null);
+            GameObject freePlayOff = Label(display.transform, "CreditsLabel", "ARCADE_Credits").gameObject;
+            GameObject freePlayOn = Host.Build.Obj("FreePlayIcon", display.transform, true);
+            freePlayOn.Add<Image>();
+            freePlayOn.SetActive(false);
+            GameObject consolation = Label(display.transform, "ConsolationCreditText", "ARCADE_ConsolationCredit").gameObject;
+            consolation.SetActive(false);
+            GameObject staff = Host.Build.Obj("StaffControls", display.transform, true);
+            staff.Add<Image>();
+            Text staffText = Label(staff.transform, "StaffControlsText", null);
+            return display.Add<ArcadeCreditsDisplay>().Set("creditsText", credits, "cAnimator", display.Add<Animator>(),
+                "freePlayOn", freePlayOn, "freePlayOff", freePlayOff, "consolationCreditText", consolation,
+                "staffControlsParent", staff, "staffControlsText", staffText);
+        }
+
+        /// <summary>The overlay canvas App spawns in GIF capture mode, kept across scenes.</summary>
+        static Canvas GifCaptureCanvasPrefab()
+        {
+            GameObject canvas = Host.Build.Prefab("GifCaptureCanvas", true);
+            canvas.Add<DontDestroyOnLoad>();
+            Host.Build.Obj("CaptureFrame", canvas.transform, true).Add<Image>();
+            return canvas.Add<Canvas>();
+        }
+
+        /// <summary>A text under a parent, localized when a term is given.</summary>
+        static Text Label(Transform parent, string name, string term)
+        {
+            GameObject go = Host.Build.Obj(name, parent, true);
+            Text text = go.Add<Text>();
+            if (term != null)
+            {
+                go.Add<Localize>().Term = term;
+            }
+            return text;
         }
     }
 }

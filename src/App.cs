@@ -119,7 +119,8 @@ public class App : MonoBehaviour
                 ownsBonusContent = false; //Don't even check now that the free game is separate
                 showAds = true;
                 SetComponentsForSteam(false);
-                // Of the three calls, only this true one acts: it adds RequestAds and AdLogic.
+                // Of the three calls, only the two true ones act: they add RequestAds and AdLogic,
+                // then MobileStoreServices and AchievementTracker.
                 SetComponentsForAds(true);
                 SetComponentsForMobileStore(true);
                 break;
@@ -238,6 +239,12 @@ public class App : MonoBehaviour
 
     void SetComponentsForMobileStore(bool keep)
     {
+        if (keep)
+        {
+            (gameObject.AddComponent(typeof(MobileStoreServices)) as MobileStoreServices).StartManually();
+            (gameObject.AddComponent(typeof(AchievementTracker)) as AchievementTracker).StartManually(appConfig.platform);
+            usingAchievements = true;
+        }
     }
 
     //Spawn the relevant Platform Config

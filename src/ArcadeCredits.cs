@@ -199,6 +199,7 @@ public class ArcadeCredits : MonoBehaviour
         {
             ArcadeCreditsDisplay.reference.SetFreePlay(freePlayModeEnabled);
         }
+        UpdateTextIfPresent(false);
 
         UpdateButtonIfPresent();
 

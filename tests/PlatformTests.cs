@@ -1,0 +1,153 @@
+// Jobs 28 to 34, the parts the Start and Debug scenes reach: the arcade credits display and its
+// operator keys, the special-event build, the stats log, the mobile store services, GIF capture and
+// the debug tools.
+using System.IO;
+using Host;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class PlatformTests
+    {
+        const string Credits = "ArcadeCreditsDisplay(Clone)/CreditsText: ";
+        const string Staff = "StaffControls/StaffControlsText: ";
+
+        [Fact]
+        public void ArcadeOperatorKeysShowOnTheCreditsDisplayAndCreditsSurviveARestart()
+        {
+            Options options = Harness.Boot(new Options { Platform = Platform.Arcade });
+            Harness.Keys("wait 0.2");
+            Assert.Equal(1920, Screen.height);
+            Assert.Null(Object.FindObjectOfType<BorderArtworkManager>());
+            Assert.Contains(Credits + "\"0\"", Harness.Screen());
+            Harness.Keys("press C", "press C", "press RightBracket");
+            string screen = Harness.Screen();
+            Assert.Contains(Credits + "\"2\"", screen);
+            Assert.Contains("CreditsLabel: \"CREDITS\"", screen);
+            Assert.Contains(Staff + "\"Consolation\\nCredit\\nThreshold:\\n11\"", screen);
+            Harness.Keys("press LeftBracket", "press LeftBracket", "press F");
+            screen = Harness.Screen();
+            Assert.Contains(Credits + "\"FREE PLAY\"", screen);
+            Assert.DoesNotContain("CreditsLabel", screen);
+            Assert.Contains(Staff + "\"Consolation\\nCredit\\nThreshold:\\n9\"", screen);
+            Harness.Keys("press F");
+            Assert.Contains(Credits + "\"2\"", Harness.Screen());
+
+            Harness.Boot(new Options { Platform = Platform.Arcade }, options.Data);
+            Harness.Keys("wait 0.2");
+            Assert.Contains(Credits + "\"2\"", Harness.Screen());
+            Assert.Equal(9, ArcadeCredits.instance.GetConsolationCreditThreshold());
+            Harness.Keys("press R");
+            Assert.Contains(Credits + "\"0\"", Harness.Screen());
+            Assert.Contains(Staff + "\"Credits Reset\"", Harness.Screen());
+        }
+
+        [Fact]
+        public void FreePlayShownAsNoCreditsWhenTurnedOffAfterARestart()
+        {
+            Options options = Harness.Boot(new Options { Platform = Platform.Arcade });
+            Harness.Keys("press F");
+            Harness.Boot(new Options { Platform = Platform.Arcade }, options.Data);
+            Harness.Keys("wait 0.2");
+            Assert.Contains(Credits + "\"FREE PLAY\"", Harness.Screen());
+            Harness.Keys("press F");
+            Assert.Contains(Credits + "\"0\"", Harness.Screen());
+        }
+
+        [Fact]
+        public void SpecialEventBuildForcesFreePlayEveryRunAndOpensTheStatsLog()
+        {
+            Options options = new Options { Platform = Platform.Arcade, SpecialEvent = true, LogStats = true };
+            Harness.Boot(options);
+            Harness.Keys("press F");
+            Harness.Boot(options, options.Data);
+            Harness.Keys("wait 0.2");
+            Assert.True(ArcadeCredits.instance.GetFreePlay());
+            Assert.DoesNotContain("FREE PLAY", Harness.Screen());
+            string[] logs = Directory.GetFiles(Path.Combine(options.Data, "Special_Event_Logs"));
+            Assert.Single(logs);
+            Assert.Contains(", NAME, SCORE, SECTOR, SURVIVED, GAP", File.ReadAllText(logs[0]));
+        }
+
+        [Fact]
+        public void MobileStoreStartsItsServicesAndShowsSigningIn()
+        {
+            Harness.Boot(new Options { Platform = Platform.MobileStore });
+            Harness.Keys("wait 0.5");
+            Assert.Contains("StatusText: \"SIGNING IN...\"", Harness.Screen());
+            string log = Harness.Log.ToString();
+            Assert.Contains("MobileStoreServices started manually", log);
+            Assert.Contains("[SNS] Not signing in.", log);
+            Assert.DoesNotContain("Exception", log);
+            Assert.True(App.usingAchievements);
+            Assert.True(App.GetShowAds());
+            Assert.False(App.GetOwnsBonusContent());
+            Assert.Same(App.instance.GetComponent<AchievementTracker>(), AchievementTracker.instance);
+            Assert.Same(App.instance.GetComponent<AdLogic>(), AdLogic.instance);
+        }
+
+        [Fact]
+        public void AchievementsUnlockEveryScoreTierReachedAndTheRestOnlyAfterAHyperdrive()
+        {
+            Harness.Boot(new Options { Platform = Platform.MobileStore });
+            AchievementTracker tracker = AchievementTracker.instance;
+            tracker.trackBossesKilled = 1;
+            tracker.trackAliensKilled = 12;
+            tracker.EvaluateStatsForUnlocks(300);
+            string log = Harness.Log.ToString();
+            Assert.Contains("[SNS] Attempting to unlock achievement: achievement_switch_commander", log);
+            Assert.DoesNotContain("achievement_switch_captain", log);
+            Assert.Contains("[SNS] Attempting to increment achievement: achievement_xenocide, value = 12", log);
+            Assert.DoesNotContain("achievement_the_big_red_one", log);
+            tracker.trackHyperdrives = 1;
+            tracker.EvaluateStatsForUnlocks(5);
+            log = Harness.Log.ToString();
+            Assert.Contains("unlock achievement: achievement_hyperdrive", log);
+            Assert.Contains("unlock achievement: achievement_the_big_red_one", log);
+        }
+
+        [Fact]
+        public void InterstitialOnlyAfterEnoughGamesAndEnoughTime()
+        {
+            Harness.Boot(new Options { Platform = Platform.MobileStore });
+            for (int i = 0; i < 6; i++)
+            {
+                AdLogic.instance.IncrementGamesPlayed();
+            }
+            Assert.False(AdLogic.instance.InterstitialAllowed());
+            Harness.Keys("wait 91");
+            AdLogic.instance.IncrementGamesPlayed();
+            Assert.True(AdLogic.instance.InterstitialAllowed());
+            AdLogic.instance.ShowInterstitial();
+            AdLogic.instance.IncrementGamesPlayed();
+            Assert.False(AdLogic.instance.InterstitialAllowed());
+        }
+
+        [Fact]
+        public void GifCaptureHidesTheBorderArtAndAddsItsCanvas()
+        {
+            Harness.Boot(new Options { GifCapture = true });
+            Harness.Keys("wait 0.2");
+            Assert.Null(Object.FindObjectOfType<BorderArtworkManager>());
+            Assert.Contains(Object.FindObjectsOfType<Canvas>(), c => c.name == "GifCaptureCanvas(Clone)");
+        }
+
+        [Fact]
+        public void DebugSceneCyclesDialogueLinesAndLanguages()
+        {
+            Harness.Boot(new Options { Scene = "Debug" });
+            Harness.Keys("wait 1");
+            Assert.Contains("DialogueStringLengthChecker: \"DL_BUTTON_Play\"", Harness.Screen());
+            Assert.Contains("DialogueText: \"Let's fly!", Harness.Screen());
+            Harness.Keys("press Return", "press DownArrow", "press Return");
+            Assert.Contains("DialogueStringLengthChecker: \"DL_GREETING_1\"", Harness.Screen());
+            Harness.Keys("press DownArrow", "press Return", "press UpArrow", "press UpArrow", "press Return", "wait 2");
+            Assert.Contains("LANGUAGE = Japanese", Harness.Log.ToString());
+            Assert.Contains("DialogueStringLengthChecker: \"DL_BUTTON_Colours\"", Harness.Screen());
+            Assert.Contains("DialogueText: \"好きな色を選んで。", Harness.Screen());
+            Harness.Keys("press DownArrow", "press DownArrow", "press Return");
+            Assert.Equal("English", I2.Loc.LocalizationManager.CurrentLanguage);
+        }
+    }
+}
