@@ -21,6 +21,7 @@ namespace Host
             Input.SetAxis("Horizontal", new[] { KeyCode.LeftArrow, KeyCode.A }, new[] { KeyCode.RightArrow, KeyCode.D });
             Input.SetAxis("Vertical", new[] { KeyCode.DownArrow, KeyCode.S }, new[] { KeyCode.UpArrow, KeyCode.W });
             Engine.RegisterScene("Start", StartScene.Build);
+            Engine.RegisterScene("Title", TitleScene.Build);
             Engine.RegisterScene("Debug", DebugScene.Build);
         }
     }

@@ -2,6 +2,7 @@
 // plays through keys as a player would.
 using System;
 using System.IO;
+using System.Reflection;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -20,6 +21,17 @@ namespace Tests
             options = options ?? new Options();
             options.Data = data ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
             Log.GetStringBuilder().Clear();
+            // A new process starts with no listeners on the game's static events.
+            foreach (Type type in typeof(App).Assembly.GetTypes())
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (typeof(Delegate).IsAssignableFrom(field.FieldType) && !field.IsLiteral)
+                    {
+                        field.SetValue(null, null);
+                    }
+                }
+            }
             Engine.Output = Log;
             Program.Boot(options);
             return options;

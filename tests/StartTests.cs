@@ -21,7 +21,8 @@ namespace Tests
             Assert.Contains("Platform config: PlatformConfig_PC", Harness.Log.ToString());
             Assert.Contains("StatusText: \"INITIALISING...\"", Harness.Screen());
             Harness.Keys("wait 1");
-            Assert.Matches("Loading scene Title|Scene .Title. couldn.t be loaded", Harness.Log.ToString());
+            Assert.Contains("Loading scene Title", Harness.Log.ToString());
+            Assert.DoesNotContain("couldn't be loaded", Harness.Log.ToString());
         }
 
         [Fact]
