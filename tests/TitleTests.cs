@@ -80,6 +80,9 @@ namespace Tests
             Assert.DoesNotContain("audio Jukebox", Harness.Screen());
             Harness.Keys("press DownArrow", "press Return");
             Assert.False(Screen.fullScreen);
+            Screen.fullScreen = true;
+            Harness.Keys("wait 0.1");
+            Assert.True(Preferences.instance.GetFullScreenSetting());
             Harness.Keys("press DownArrow", "press Return");
             Assert.Equal("TATEUpsideDown", Button("TATE").icon.sprite.name);
             Assert.Contains("rotation z 90", Harness.Screen());
@@ -92,6 +95,10 @@ namespace Tests
             Assert.Contains("PrefMusic\t0", prefs);
             Assert.Contains("PrefTATE\t2", prefs);
             Assert.Contains("PrefBorderArt\t0", prefs);
+
+            options = Title(new Options { Platform = Platform.MobileStore });
+            Harness.Keys("press DownArrow", "press Return", "wait 0.5", "press DownArrow", "press DownArrow", "press Return");
+            Assert.Contains("PrefAutoRotation\t0", Harness.Prefs(options));
         }
 
         [Fact]
@@ -142,6 +149,93 @@ namespace Tests
             string prefs = Harness.Prefs(options);
             Assert.Contains("ColourIndexShip\t2", prefs);
             Assert.Contains("ColourIndexBackground\t0", prefs);
+        }
+
+        [Fact]
+        public void QuitKeyRemappedToANewKeyIsSavedAndUsed()
+        {
+            Options options = Title();
+            Harness.Keys("press DownArrow", "press Return", "wait 0.5", "press DownArrow", "press DownArrow", "press DownArrow",
+                "press DownArrow", "press DownArrow", "press Return", "wait 0.5", "press Q");
+            Assert.Contains("QuitKey/Label: \"QUIT KEY: Q\"", Harness.Screen());
+            Harness.Keys("wait 1.2", "press Escape", "wait 0.5");
+            Assert.Contains("Menu/Header: \"OPTIONS\"", Harness.Screen());
+            Harness.Keys("press Q", "wait 0.5");
+            Assert.Contains("Menu/Header: \"MAIN MENU\"", Harness.Screen());
+            Assert.Contains("PrefInputQuitKey\tQ", Harness.Prefs(options));
+        }
+
+        [Fact]
+        public void ResetColoursThenDeleteAllDataBackToStartWithDefaults()
+        {
+            Options options = Title();
+            Harness.Keys("press F6", "press DownArrow", "press Return", "wait 0.5", "press Return");
+            Assert.Contains("ColourIndexShip\t1", Harness.Prefs(options));
+            for (int i = 0; i < 7; i++)
+            {
+                Harness.Keys("press DownArrow");
+            }
+            Harness.Keys("press Return");
+            Assert.Contains("RESETTING COLOURS...", Harness.Log.ToString());
+            Assert.Contains("ColourIndexShip\t0", Harness.Prefs(options));
+            Harness.Keys("press UpArrow", "press Return", "wait 0.2");
+            Assert.Equal("Start", Engine.ActiveScene);
+            Assert.Equal(2, Preferences.instance.GetVolumeSetting());
+            Assert.DoesNotContain("PrefVolume", Harness.Prefs(options));
+        }
+
+        [Fact]
+        public void StatisticsPageShowsTheStatsWithAccuracy()
+        {
+            Harness.Boot();
+            Harness.Keys("wait 0.5");
+            Stats.instance.statKills = 3;
+            Stats.instance.statBullets = 10;
+            Stats.instance.statBulletsMissed = 4;
+            Harness.Keys("wait 2.5", "press DownArrow", "press DownArrow", "press DownArrow", "press DownArrow", "press Return", "wait 0.5");
+            Assert.Contains("Stats/Values: \"3\\n0\\n0\\n60%\\n0", Harness.Screen());
+        }
+
+        [Fact]
+        public void WebPageOpensAndQuitEndsTheRun()
+        {
+            Title();
+            for (int i = 0; i < 7; i++)
+            {
+                Harness.Keys("press DownArrow");
+            }
+            Assert.Contains("MoreGames/Label: \"MORE GAMES\"", Harness.Screen());
+            Harness.Keys("press Return", "press DownArrow", "press Return");
+            Assert.Contains("OpenURL: https://www.studio.example/", Harness.Log.ToString());
+            Assert.Contains("Application.Quit", Harness.Log.ToString());
+            Assert.True(Engine.QuitRequested);
+        }
+
+        [Fact]
+        public void BonusStaysLockedAndThePurchaseButtonAnswersUnpaid()
+        {
+            Title(new Options { Platform = Platform.MobileStore });
+            for (int i = 0; i < 6; i++)
+            {
+                Harness.Keys("press DownArrow");
+            }
+            Harness.Keys("press Return", "wait 0.5");
+            Assert.Contains("Error: Purchaser script not found on App!", Harness.Log.ToString());
+            Assert.Contains("Menu/Header: \"MAIN MENU\"", Harness.Screen());
+        }
+
+        [Fact]
+        public void CreditsButtonTogglesItsText()
+        {
+            Title();
+            for (int i = 0; i < 5; i++)
+            {
+                Harness.Keys("press DownArrow");
+            }
+            Harness.Keys("press Return");
+            Assert.Contains("Menu/CreditsText: ", Harness.Screen());
+            Harness.Keys("press Return");
+            Assert.DoesNotContain("Menu/CreditsText: ", Harness.Screen());
         }
     }
 }
