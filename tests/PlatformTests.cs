@@ -149,5 +149,18 @@ namespace Tests
             Harness.Keys("press DownArrow", "press DownArrow", "press Return");
             Assert.Equal("English", I2.Loc.LocalizationManager.CurrentLanguage);
         }
+
+        [Fact]
+        public void ArcadeTitleAsksForACoinUntilACreditIsIn()
+        {
+            Harness.Boot(new Options { Platform = Platform.Arcade });
+            Harness.Keys("wait 3");
+            string screen = Harness.Screen();
+            Assert.Contains("ArcadeIcon/InsertCoin/Label: \"INSERT COIN\"", screen);
+            Assert.DoesNotContain("PRESS TO START", screen);
+            Harness.Keys("press C", "wait 0.3");
+            Assert.Contains("ArcadeIcon/PressToPlay: \"PRESS TO START\"", Harness.Screen());
+            Assert.DoesNotContain("Error", Harness.Log.ToString());
+        }
     }
 }

@@ -169,6 +169,19 @@ namespace UnityEngine
                     Call(c, "LateUpdate");
                 }
             }
+            FlushDestroyQueue();
+            if (pendingScene != null)
+            {
+                string name = pendingScene;
+                pendingScene = null;
+                LoadScene(name);
+                // What the new scene's Awake calls destroy is gone before its first Update.
+                FlushDestroyQueue();
+            }
+        }
+
+        static void FlushDestroyQueue()
+        {
             foreach (KeyValuePair<Object, float> entry in destroyQueue.ToArray())
             {
                 if (entry.Value <= Time.time + 0.0001f)
@@ -176,12 +189,6 @@ namespace UnityEngine
                     destroyQueue.Remove(entry);
                     DestroyNow(entry.Key);
                 }
-            }
-            if (pendingScene != null)
-            {
-                string name = pendingScene;
-                pendingScene = null;
-                LoadScene(name);
             }
         }
 
