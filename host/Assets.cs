@@ -1,6 +1,7 @@
 /*
  * The host's part: the project's ScriptableObject assets, made in code with working content
- * (what Unity keeps in .asset files): the app, arcade and platform configs and the colour palettes.
+ * (what Unity keeps in .asset files): the app, arcade and platform configs, the colour palettes, and
+ * the Game scene's game-mode settings, dialogue line lists and pilot name parts.
  */
 using UnityEngine;
 
@@ -20,6 +21,20 @@ namespace Host
         public DialogueLineConfig[] ButtonLines;
         public LanguageBasedTextOverrideConfig TextOverrideCJK;
         public ButtonConfig MoreGamesButton;
+        // Game scene: the three game modes, the lines GameController picks at random (by token, with
+        // the pilot's name and the sector filled in) and the name parts NameManager joins.
+        public GameModeSettings ModeNormal;
+        public GameModeSettings ModeCoinGrab;
+        public GameModeSettings ModeOnslaught;
+        public RandomDialogueLines Greetings;
+        public RandomDialogueLines NextSector;
+        public RandomDialogueLines GameOverGood;
+        public RandomDialogueLines GameOverBad;
+        public RandomDialogueLines GameOverGoodEvent;
+        public RandomDialogueLines GameOverBadEvent;
+        public RandomNamePart NamePartsA;
+        public RandomNamePart NamePartsB;
+        public RandomNamePart NamePartsC;
 
         public Assets(Options options)
         {
@@ -49,6 +64,35 @@ namespace Host
                 "bestFitMin", 6, "bestFitMax", 12, "setBaseFontSize", true, "baseFontsize", 10, "lineSpacing", 0.8f, "topMargin", -2f);
             MoreGamesButton = Build.Asset<ButtonConfig>("ButtonConfig_MoreGames", "icon", new Sprite { name = "IconMoreGames" },
                 "labelLocalisationID", "BUTTON_LABEL_MoreGames", "dialogueOnHighlight", ButtonLines[6]);
+
+            ModeNormal = Build.Asset<GameModeSettings>("GameModeSettings_Normal", "poolObjectType", PoolObjectType.AlienNormal);
+            ModeCoinGrab = Build.Asset<GameModeSettings>("GameModeSettings_CoinGrab", "poolObjectType", PoolObjectType.AlienCoinGrab,
+                "startDelayBetweenEnemies", 1.2f, "powerupSpawnDelayMin", 2f, "powerupSpawnDelayMax", 3f, "shieldAppearanceSector", 0, "hyperdriveDuration", 2f);
+            ModeOnslaught = Build.Asset<GameModeSettings>("GameModeSettings_Onslaught", "poolObjectType", PoolObjectType.AlienOnslaught,
+                "startDelayBetweenEnemies", 0.6f, "startDelayReduction", 0.05f, "powerupSpawnDelayMin", 4f, "powerupSpawnDelayMax", 5f,
+                "shieldAppearanceSector", 1, "hyperdriveDuration", 1f);
+            Greetings = Lines("DL_GREETING_", Emotion.Neutral, Emotion.Neutral, Emotion.Surprised, Emotion.Neutral);
+            NextSector = Lines("DL_NEXTSECTOR_", Emotion.Surprised, Emotion.Neutral, Emotion.Neutral, Emotion.Surprised);
+            GameOverGood = Lines("DL_GAMEOVERGOOD_", Emotion.Surprised, Emotion.Surprised, Emotion.Neutral, Emotion.Neutral);
+            GameOverBad = Lines("DL_GAMEOVERBAD_", Emotion.Sad, Emotion.Angry, Emotion.Angry, Emotion.Sad);
+            GameOverGoodEvent = Lines("DL_GAMEOVERGOOD_EVENT_", Emotion.Surprised, Emotion.Neutral, Emotion.Surprised);
+            GameOverBadEvent = Lines("DL_GAMEOVERBAD_EVENT_", Emotion.Neutral, Emotion.Neutral, Emotion.Sad);
+            NamePartsA = Build.Asset<RandomNamePart>("NamePartsA", "nameParts", new[] { "ZA", "KO", "MI", "RU", "TE", "VO", "NE", "SA" });
+            NamePartsB = Build.Asset<RandomNamePart>("NamePartsB", "nameParts", new[] { "BO", "RIK", "JET", "LUX", "DAN", "PIP", "MAR", "ZEN" });
+            NamePartsC = Build.Asset<RandomNamePart>("NamePartsC", "nameParts", new[] { "O", "Y", "ER", "IX", "A", "ON", "KO" });
+        }
+
+        /// <summary>A list of dialogue lines, localised by token (the base and the line's index), one a given emotion.</summary>
+        static RandomDialogueLines Lines(string tokenBase, params Emotion[] emotions)
+        {
+            DialogueLine[] lines = new DialogueLine[emotions.Length];
+            for (int i = 0; i < lines.Length; i++)
+            {
+                lines[i] = new DialogueLine("", emotions[i]);
+            }
+            RandomDialogueLines list = Build.Asset<RandomDialogueLines>(tokenBase + "Lines", "dialogueLines", lines, "tokenBase", tokenBase);
+            list.SetLocalisationTokens();
+            return list;
         }
 
         static ColourPaletteConfig Palette(string name, params string[] colours)

@@ -22,6 +22,7 @@ namespace Host
             Input.SetAxis("Vertical", new[] { KeyCode.DownArrow, KeyCode.S }, new[] { KeyCode.UpArrow, KeyCode.W });
             Engine.RegisterScene("Start", StartScene.Build);
             Engine.RegisterScene("Title", TitleScene.Build);
+            Engine.RegisterScene("Game", GameScene.Build);
             Engine.RegisterScene("Debug", DebugScene.Build);
         }
     }
