@@ -215,6 +215,8 @@ namespace Host
                 "cImage", plus.icon, "cButton", plus, "cFlash", plusFlash,
                 "buttonOutputOnRateIcon", Out<ButtonOutput_OpenBrowser>(plus, "URL_Default", "https://www.studio.example/rate"));
             Comp<EscapeButton>(buttons, "buttonToPress", title.GetComponent<UnityEngine.UI.Button>());
+            DestroyOn(BuildArcadeIcon(buttons.transform, false).gameObject, "Standalone", "MobileStandalone", "MobileStore", "Steam", "WebPlayer",
+                "NintendoSwitch", "Kartridge");
 
             UnityEngine.Events.UnityEvent skipped = new UnityEngine.Events.UnityEvent();
             GenericAnyInput skip = Comp<GenericAnyInput>(screen, "cKeyChecker", Comp<CheckKeyPressForInvalid>(screen), "eventOnInput", skipped);

@@ -162,5 +162,25 @@ namespace Tests
             Assert.Contains("ArcadeIcon/PressToPlay: \"PRESS TO START\"", Harness.Screen());
             Assert.DoesNotContain("Error", Harness.Log.ToString());
         }
+
+        [Fact]
+        public void ArcadeRunSpendsACreditALowScoreEarnsAConsolationOneAndIdleScreensGoBackToTheTitle()
+        {
+            Harness.Boot(new Options { Platform = Platform.Arcade });
+            Harness.Keys("wait 3", "press C", "press Space", "wait 1", "press Space", "wait 0.3");
+            Assert.Equal(0, ArcadeCredits.instance.GetCredits());
+            Player ship = Object.FindObjectOfType<Player>();
+            ObjectPooler.reference.SpawnObjectFromPool(PoolObjectType.AlienNormal, ship.transform.position);
+            Harness.Keys("wait 3");
+            string screen = Harness.Screen();
+            Assert.Contains("ArcadeIcon/PressToPlay: \"PLAY AGAIN\"", screen);
+            Assert.Contains(Credits + "\"1\"", screen);
+            Harness.Keys("wait 91");
+            Assert.Equal("Title", Engine.ActiveScene);
+            Harness.Keys("wait 3", "press Space", "wait 31");
+            Assert.Contains("Timeout!", Harness.Log.ToString());
+            Assert.Equal("Title", Engine.ActiveScene);
+            Assert.Equal(1, ArcadeCredits.instance.GetCredits());
+        }
     }
 }
