@@ -215,8 +215,11 @@ namespace Host
                 "cImage", plus.icon, "cButton", plus, "cFlash", plusFlash,
                 "buttonOutputOnRateIcon", Out<ButtonOutput_OpenBrowser>(plus, "URL_Default", "https://www.studio.example/rate"));
             Comp<EscapeButton>(buttons, "buttonToPress", title.GetComponent<UnityEngine.UI.Button>());
-            DestroyOn(BuildArcadeIcon(buttons.transform, false).gameObject, "Standalone", "MobileStandalone", "MobileStore", "Steam", "WebPlayer",
-                "NintendoSwitch", "Kartridge");
+            // Only the cabinet's build has the PLAY AGAIN icon: its OnEnable reads the arcade credits.
+            if (Scenes.Options.Platform == Platform.Arcade)
+            {
+                BuildArcadeIcon(buttons.transform, false);
+            }
 
             UnityEngine.Events.UnityEvent skipped = new UnityEngine.Events.UnityEvent();
             GenericAnyInput skip = Comp<GenericAnyInput>(screen, "cKeyChecker", Comp<CheckKeyPressForInvalid>(screen), "eventOnInput", skipped);

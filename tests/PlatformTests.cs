@@ -2,6 +2,7 @@
 // operator keys, the special-event build, the stats log, the mobile store services, GIF capture and
 // the debug tools.
 using System.IO;
+using System.Linq;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -68,6 +69,26 @@ namespace Tests
             string[] logs = Directory.GetFiles(Path.Combine(options.Data, "Special_Event_Logs"));
             Assert.Single(logs);
             Assert.Contains(", NAME, SCORE, SECTOR, SURVIVED, GAP", File.ReadAllText(logs[0]));
+        }
+
+        [Fact]
+        public void SpecialEventRunsAreLoggedOneLineEachAndMayEndOnTheEventLines()
+        {
+            Options options = Harness.Boot(new Options { Platform = Platform.Arcade, SpecialEvent = true, SpecialEventLines = true, LogStats = true });
+            Harness.Keys("wait 3", "press Space", "wait 1");
+            string lines = "";
+            for (int run = 0; run < 3; run++)
+            {
+                Harness.Keys("press Space", "wait 0.3");
+                ObjectPooler.reference.SpawnObjectFromPool(PoolObjectType.AlienNormal, Object.FindObjectOfType<Player>().transform.position);
+                Harness.Keys("wait 1");
+                lines += Harness.Screen();
+                Harness.Keys("wait 2", "press Space", "wait 1");
+            }
+            Assert.Contains("You're on the board", lines);
+            string[] log = File.ReadAllLines(Directory.GetFiles(Path.Combine(options.Data, "Special_Event_Logs"))[0]);
+            Assert.Equal(4, log.Length);
+            Assert.Matches("^[0-9/]+ [0-9:]+, [A-Z]{3,8}, 0, 1, [0-9.]+, [0-9.]+$", log[3]);
         }
 
         [Fact]
@@ -181,6 +202,55 @@ namespace Tests
             Assert.Contains("Timeout!", Harness.Log.ToString());
             Assert.Equal("Title", Engine.ActiveScene);
             Assert.Equal(1, ArcadeCredits.instance.GetCredits());
+        }
+
+        /// <summary>From the title into a run, started by a press (or a tap on mobile).</summary>
+        static Player Run(Options options, string start = "press Space")
+        {
+            Harness.Boot(options);
+            Harness.Keys("wait 3", "press Return", "wait 1", start, "wait 0.3");
+            return Object.FindObjectOfType<Player>();
+        }
+
+        static void Die(Player ship)
+        {
+            ObjectPooler.reference.SpawnObjectFromPool(PoolObjectType.AlienNormal, ship.transform.position);
+            Harness.Keys("wait 3");
+        }
+
+        [Fact]
+        public void MobileRunStartsByTapAndPostsItsScoreAndAchievementsAtGameOver()
+        {
+            Player ship = Run(new Options { Platform = Platform.MobileStore }, "touch");
+            Assert.Contains("audio Jukebox/MusicMain", Harness.Screen());
+            ScoreManager.instance.AddScore(300);
+            Die(ship);
+            string log = Harness.Log.ToString();
+            Assert.Contains("[SNS] Attempting to post to leaderboard: leaderboard_best_score, obscured score = 300", log);
+            Assert.Contains("[SNS] Attempting to unlock achievement: achievement_switch_commander", log);
+            Assert.DoesNotContain("Exception", log);
+            Assert.Equal("Rate", Object.FindObjectOfType<PlusMenuIcon>().GetComponent<ButtonObject>().icon.sprite.name);
+        }
+
+        [Fact]
+        public void CheatingRecoloursTheFinalScoreAndPostsNothing()
+        {
+            Player ship = Run(new Options { Platform = Platform.MobileStore }, "touch");
+            AntiCheat.instance.FiddlingWithInjection();
+            Die(ship);
+            Assert.DoesNotContain("[SNS] Attempting to post", Harness.Log.ToString());
+            Assert.Equal(ColourManager.GetChosenColour(ColouredSpriteType.Alien),
+                Object.FindObjectsOfType<UnityEngine.UI.Text>().First(t => t.name == "FinalScore").color);
+        }
+
+        [Fact]
+        public void GifCaptureRaisesTheShipHidesThePowerBarAndSpawnsFaster()
+        {
+            Player ship = Run(new Options { GifCapture = true });
+            Assert.Equal(-3f, ship.transform.position.y, 3);
+            Assert.Null(Object.FindObjectOfType<PlayerWeaponBar>());
+            Harness.Keys("wait 2");
+            Assert.True(Object.FindObjectsOfType<Enemy>().Length >= 5);
         }
     }
 }
