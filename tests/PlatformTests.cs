@@ -182,6 +182,9 @@ namespace Tests
             Harness.Keys("press C", "wait 0.3");
             Assert.Contains("ArcadeIcon/PressToPlay: \"PRESS TO START\"", Harness.Screen());
             Assert.DoesNotContain("Error", Harness.Log.ToString());
+            Assert.Contains("audio Jukebox/MusicMain", Harness.Screen());
+            Harness.Keys("press M");
+            Assert.DoesNotContain("audio Jukebox", Harness.Screen());
         }
 
         [Fact]
@@ -251,6 +254,26 @@ namespace Tests
             Assert.Null(Object.FindObjectOfType<PlayerWeaponBar>());
             Harness.Keys("wait 2");
             Assert.True(Object.FindObjectsOfType<Enemy>().Length >= 5);
+        }
+
+        [Fact]
+        public void SteamAndWebPlayerHaveTheirOwnLinkHintAndQuit()
+        {
+            Harness.Boot(new Options { Platform = Platform.Steam });
+            Harness.Keys("wait 3");
+            for (int i = 0; i < 7; i++)
+            {
+                Harness.Keys("press DownArrow");
+            }
+            Harness.Keys("press Return", "press DownArrow", "press Return");
+            Assert.Contains("OpenURL: https://store.steampowered.com/", Harness.Log.ToString());
+            Assert.True(Engine.QuitRequested);
+
+            Harness.Boot(new Options { Platform = Platform.WebPlayer });
+            Harness.Keys("wait 3");
+            string screen = Harness.Screen();
+            Assert.Contains("Menu/Hint: \"ARROWS AND ENTER\"", screen);
+            Assert.DoesNotContain("Main/Quit", screen);
         }
     }
 }
