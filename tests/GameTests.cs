@@ -95,6 +95,11 @@ namespace Tests
             Harness.Keys("press Space", "wait 0.5");
             Assert.Contains("ScoreCounter/Score: \"1\"", Harness.Screen());
             Assert.Equal(1, (int)Stats.instance.statKills);
+            EnemySpawner.instance.SpawnFromBoss(new Vector3(Ship().transform.position.x > 0f ? -3f : 3f, -2.5f, 0f));
+            Harness.Keys("wait 0.5");
+            Assert.Equal(0, (int)Stats.instance.statMisses);
+            Harness.Keys("wait 0.5");
+            Assert.Equal(1, (int)Stats.instance.statMisses);
         }
 
         [Fact]
