@@ -8,7 +8,6 @@
  * the pool, the ship, the score counter, the dialogue box and the escape button.
  */
 using I2.Loc;
-using Thinksquirrel.Utilities;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using static Host.TitleScene;
@@ -20,17 +19,8 @@ namespace Host
         public static void Build()
         {
             Assets a = Scenes.Assets;
-            Comp<EditorCheckForApp>(Obj("EditorCheckForApp"));
-            Comp<GameSpeed>(Obj("GameSpeed"));
-            BuildAudioPlayer();
-
-            GameObject cameraObject = Obj("Main Camera");
-            cameraObject.tag = "MainCamera";
-            cameraObject.transform.position = new Vector3(0f, 0f, -10f);
-            Camera camera = cameraObject.Add<Camera>();
-            camera.orthographicSize = 7.5f;
-            CameraShake shake = Comp<CameraShake>(cameraObject, "shakeAmount", new Vector3(1f, 0.5f, 0f));
-            Comp<SetCameraShakeByTate>(cameraObject, "cShake", shake);
+            Camera camera = BuildCommon();
+            GameObject cameraObject = camera.gameObject;
             FlashBackground flash = Comp<FlashBackground>(cameraObject, "cam", camera);
             Comp<SetSpriteColourByIndex>(cameraObject, "spriteType", "Background", "cameras", new[] { camera }, "flashBackgrounds", new[] { flash });
             Camera canvasCamera = Obj("CanvasCamera").Add<Camera>();
