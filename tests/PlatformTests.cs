@@ -3,6 +3,7 @@
 // the debug tools.
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -233,6 +234,10 @@ namespace Tests
             Assert.Contains("[SNS] Attempting to unlock achievement: achievement_switch_commander", log);
             Assert.DoesNotContain("Exception", log);
             Assert.Equal("Rate", Object.FindObjectOfType<PlusMenuIcon>().GetComponent<ButtonObject>().icon.sprite.name);
+            Harness.Keys("press Return", "wait 1", "touch", "wait 0.3");
+            Die(Object.FindObjectOfType<Player>());
+            object banner = typeof(AdLogic).GetField("displayingBanner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(AdLogic.instance);
+            Assert.True((bool)(CodeStage.AntiCheat.ObscuredTypes.ObscuredBool)banner);
         }
 
         [Fact]
