@@ -53,7 +53,7 @@ namespace Host
             GameObject ship = player.gameObject;
             Transform laser = ship.transform.Find("Laser");
             laser.tag = "Laser";
-            laser.gameObject.Add<BoxCollider>().size = new Vector3(0.4f, 12f, 1f);
+            laser.gameObject.Add<BoxCollider>().size = new Vector3(0.4f, 15f, 1f);
             ObjectDeath death = Comp<ObjectDeath>(ship, "deadlyTags", new[] { "Enemy", "Vomit", "InstantDeath" }, "spawnPrefab", PlayerExplosion(),
                 "shakeCamera", true, "playSound", Clip("PlayerDeath"), "disableObjects", new[] { laser.gameObject }, "objectType", "Player", "cPlayer", player);
             GameObject shieldObject = Obj("PlayerShield", ship.transform);
