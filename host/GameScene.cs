@@ -402,10 +402,5 @@ namespace Host
             main.loop = loop;
             return particles;
         }
-
-        static GameObject Obj(string name, Transform parent = null, bool ui = false)
-        {
-            return Host.Build.Obj(name, parent, ui);
-        }
     }
 }

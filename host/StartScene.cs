@@ -83,16 +83,16 @@ namespace Host
             display.Add<Canvas>();
             display.Add<DontDestroyOnLoad>();
             display.Add<MuteAttractMode>();
-            Text credits = Label(display.transform, "CreditsText", null);
-            GameObject freePlayOff = Label(display.transform, "CreditsLabel", "ARCADE_Credits").gameObject;
+            Text credits = TitleScene.Text(display.transform, "CreditsText", null);
+            GameObject freePlayOff = TitleScene.Text(display.transform, "CreditsLabel", "ARCADE_Credits").gameObject;
             GameObject freePlayOn = Host.Build.Obj("FreePlayIcon", display.transform, true);
             freePlayOn.Add<Image>();
             freePlayOn.SetActive(false);
-            GameObject consolation = Label(display.transform, "ConsolationCreditText", "ARCADE_ConsolationCredit").gameObject;
+            GameObject consolation = TitleScene.Text(display.transform, "ConsolationCreditText", "ARCADE_ConsolationCredit").gameObject;
             consolation.SetActive(false);
             GameObject staff = Host.Build.Obj("StaffControls", display.transform, true);
             staff.Add<Image>();
-            Text staffText = Label(staff.transform, "StaffControlsText", null);
+            Text staffText = TitleScene.Text(staff.transform, "StaffControlsText", null);
             return display.Add<ArcadeCreditsDisplay>().Set("creditsText", credits, "cAnimator", display.Add<Animator>(),
                 "freePlayOn", freePlayOn, "freePlayOff", freePlayOff, "consolationCreditText", consolation,
                 "staffControlsParent", staff, "staffControlsText", staffText);
@@ -105,18 +105,6 @@ namespace Host
             canvas.Add<DontDestroyOnLoad>();
             Host.Build.Obj("CaptureFrame", canvas.transform, true).Add<Image>();
             return canvas.Add<Canvas>();
-        }
-
-        /// <summary>A text under a parent, localized when a term is given.</summary>
-        static Text Label(Transform parent, string name, string term)
-        {
-            GameObject go = Host.Build.Obj(name, parent, true);
-            Text text = go.Add<Text>();
-            if (term != null)
-            {
-                go.Add<Localize>().Term = term;
-            }
-            return text;
         }
     }
 }
