@@ -16,6 +16,8 @@ namespace Host
 {
     public static class GameScene
     {
+        const int DropperLayer = 8, CullLayer = 9, DropperCullLayer = 10;
+
         public static void Build()
         {
             Assets a = Scenes.Assets;
@@ -76,9 +78,14 @@ namespace Host
             Comp<WallController>(walls, "wallLeft", Wall(walls.transform, "WallLeft", -14f), "wallRight", Wall(walls.transform, "WallRight", 14f),
                 "warningParent", warnings, "warningLeft", Warning(warnings.transform, "WarningLeft", -4f),
                 "warningRight", Warning(warnings.transform, "WarningRight", 4f), "wallAppearSound", Clip("WallAppear"));
+            // The shield dropper's layer meets only its own bottom cull, where it is a missed shield;
+            // the aliens' bottom cull returns them to their pool (the project's collision matrix).
             Comp<ObjectCullTrigger>(Cull("CullTop", 11f), "cullBullets", true);
-            Comp<ObjectCullTrigger>(Cull("CullBottom", -6f), "cullEnemies", true, "cullPowerups", true, "cullShields", true,
-                "enemyCullCountsAsShieldMissed", true);
+            Comp<ObjectCullTrigger>(Cull("CullBottom", -6f), "cullEnemies", true, "cullPowerups", true, "cullShields", true).gameObject.layer = CullLayer;
+            Comp<ObjectCullTrigger>(Cull("CullBottomShieldDropper", -6f), "cullEnemies", true,
+                "enemyCullCountsAsShieldMissed", true).gameObject.layer = DropperCullLayer;
+            Physics.IgnoreLayerCollision(DropperLayer, CullLayer);
+            Physics.IgnoreLayerCollision(DropperCullLayer, 0);
             ParticleSystem slowStars = Particles(null, "StarsSlow", 1f, true);
             ParticleSystem fastStars = Particles(null, "StarsFast", 1f, true);
             ParticleSystem.MainModule fastMain = fastStars.main;
@@ -285,6 +292,7 @@ namespace Host
         {
             GameObject go = Sprited(Host.Build.Prefab("ShieldDropper"), "Alien", 0.8f);
             go.tag = "Enemy";
+            go.layer = DropperLayer;
             MoveConstantly move = Comp<MoveConstantly>(go, "movement", new Vector3(0.06f, -0.008f, 0f));
             Comp<Strafe>(go, "cMoveConstantly", move);
             Enemy enemy = Comp<Enemy>(go, "scoreValue", 5, "cMoveConstantly", move);

@@ -192,6 +192,9 @@ namespace Tests
             Assert.False(GameController.instance.GetPlayerIsDead());
             Harness.Keys("wait 2.1");
             Assert.False(shield.enabled);
+            Drop("ShieldDropper", -2f);
+            Harness.Keys("wait 0.1");
+            Assert.Equal(1, (int)Stats.instance.statShieldsMissed);
         }
 
         [Fact]
@@ -216,6 +219,22 @@ namespace Tests
             Assert.Contains("Buttons/Share/Label: \"SHARE\"", screen);
             Assert.Contains("TblValue3\t117", Harness.Prefs(options));
             Assert.Contains("StatDeaths\t1", Harness.Prefs(options));
+            Harness.Keys("wait 15");
+            Assert.Equal(0, (int)Stats.instance.statShieldsMissed);
+            Assert.DoesNotContain("pool was empty", Harness.Log.ToString());
+        }
+
+        [Fact]
+        public void ABulletSpentOnOneOfTwoAliensIsNotSpentAgain()
+        {
+            Game();
+            Harness.Keys("press Space", "wait 0.1");
+            Alien(0f, 2f);
+            Alien(0f, 2f);
+            ObjectPooler.reference.SpawnObjectFromPool(PoolObjectType.Bullet1, new Vector3(0f, 2f, 0f));
+            Harness.Keys("wait 0.1");
+            Assert.Equal(1, (int)Stats.instance.statKills);
+            Assert.DoesNotContain("already", Harness.Log.ToString());
         }
 
         [Theory]

@@ -1,7 +1,8 @@
 /*
  * Plain stand-in of the Unity engine for this project: colliders as boxes and a falling Rigidbody.
  * When two enabled colliders on active objects start to overlap (in x and y), OnTriggerEnter(other)
- * is called on the behaviours of both objects. No other physics.
+ * is called on the behaviours of both objects, while both sides stay active with their colliders
+ * enabled, unless their layers are set to ignore each other. No other physics.
  */
 using System.Collections.Generic;
 
@@ -50,6 +51,24 @@ namespace UnityEngine
     {
         public static float gravity = -9.81f;
         static readonly HashSet<long> contacts = new HashSet<long>();
+        static readonly HashSet<int> ignoredLayers = new HashSet<int>();
+
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        {
+            if (ignore)
+            {
+                ignoredLayers.Add(LayerPair(layer1, layer2));
+            }
+            else
+            {
+                ignoredLayers.Remove(LayerPair(layer1, layer2));
+            }
+        }
+
+        static int LayerPair(int layer1, int layer2)
+        {
+            return System.Math.Min(layer1, layer2) * 32 + System.Math.Max(layer1, layer2);
+        }
 
         internal static void Step()
         {
@@ -79,7 +98,8 @@ namespace UnityEngine
                 {
                     Collider a = live[i];
                     Collider b = live[j];
-                    if (a.gameObject == b.gameObject || !Overlap(a, b))
+                    if (a.gameObject == b.gameObject || !Overlap(a, b)
+                        || ignoredLayers.Contains(LayerPair(a.gameObject.layer, b.gameObject.layer)))
                     {
                         continue;
                     }
@@ -103,6 +123,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             contacts.Clear();
+            ignoredLayers.Clear();
         }
 
         static bool Overlap(Collider a, Collider b)
@@ -114,7 +135,8 @@ namespace UnityEngine
 
         static void Send(Collider self, Collider other)
         {
-            if (self == null || other == null || !self.gameObject.activeInHierarchy)
+            if (self == null || other == null || !self.enabled || !other.enabled
+                || !self.gameObject.activeInHierarchy || !other.gameObject.activeInHierarchy)
             {
                 return;
             }
