@@ -192,7 +192,7 @@ namespace Host
             }
             table.SetActive(false);
 
-            GameObject buttons = Obj("Buttons", screen.transform, true);
+            GameObject buttons = Off(Obj("Buttons", screen.transform, true));
             ButtonObject retry = Button(buttons.transform, "Retry", "BUTTON_LABEL_Retry");
             Out<ButtonOutput_LoadLevel>(retry, "levelToLoad", "Game", "savePlayerPrefs", true);
             ButtonObject title = Button(buttons.transform, "Title", "BUTTON_LABEL_Menu");
@@ -205,7 +205,8 @@ namespace Host
                 "cImage", share.icon, "highScoreTable", table.transform, "highScoreObjects", lines,
                 "cShareScore", Comp<ShareScore>(share.gameObject, "gameCamera", camera, "canvasCamera", canvasCamera),
                 "cameraFlashSound", Clip("CameraFlash"), "cameraFlashObject", cameraFlash);
-            Out<ButtonOutput_InAppPurchase>(plus, "productID", "bonus_content");
+            // Its outputs are listed, as in the inspector: the rate icon replaces the first before the buttons first show.
+            plus.Set("outputs", new ButtonOutput[] { Out<ButtonOutput_InAppPurchase>(plus, "productID", "bonus_content") });
             FlashComponent plusFlash = Comp<FlashComponent>(plus.icon.gameObject, "flashImage", true, "cImage", plus.icon);
             plusFlash.enabled = false;
             PlusMenuIcon plusIcon = Comp<PlusMenuIcon>(plus.gameObject, "rateIconSprite", Sprite("Rate"), "cAnimator", plus.gameObject.Add<Animator>(),

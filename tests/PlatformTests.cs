@@ -208,6 +208,28 @@ namespace Tests
             Assert.Equal(1, ArcadeCredits.instance.GetCredits());
         }
 
+        [Fact]
+        public void ArcadeGameOverWithNoCreditLeftAsksForACoinThenPlaysAgain()
+        {
+            Harness.Boot(new Options { Platform = Platform.Arcade });
+            Harness.Keys("wait 3", "press C");
+            for (int i = 0; i < 10; i++)
+            {
+                Harness.Keys("press LeftBracket");
+            }
+            Harness.Keys("press Space", "wait 1", "press Space", "wait 0.3");
+            ObjectPooler.reference.SpawnObjectFromPool(PoolObjectType.AlienNormal, Object.FindObjectOfType<Player>().transform.position);
+            Harness.Keys("wait 3");
+            string screen = Harness.Screen();
+            Assert.Contains("ArcadeIcon/InsertCoin/Label: \"INSERT COIN\"", screen);
+            Assert.DoesNotContain("PLAY AGAIN", screen);
+            Harness.Keys("press C", "wait 0.1");
+            Assert.Contains("ArcadeIcon/PressToPlay: \"PLAY AGAIN\"", Harness.Screen());
+            Harness.Keys("press Space", "wait 1");
+            Assert.Contains("PRESS SPACE TO START", Harness.Screen());
+            Assert.Equal(1, ArcadeCredits.instance.GetCredits());
+        }
+
         /// <summary>From the title into a run, started by a press (or a tap on mobile).</summary>
         static Player Run(Options options, string start = "press Space")
         {
