@@ -205,6 +205,10 @@ namespace Tests
                 Harness.Keys("press DownArrow");
             }
             Assert.Contains("MoreGames/Label: \"MORE GAMES\"", Harness.Screen());
+            Harness.Keys("wait 3");
+            Assert.Contains("Dialogue/Line: \"Find more games to play.", Harness.Screen());
+            Harness.Keys("press DownArrow", "wait 3", "press UpArrow", "wait 3");
+            Assert.Contains("Dialogue/Line: \"Find more games to play.", Harness.Screen());
             Harness.Keys("press Return", "press DownArrow", "press Return");
             Assert.Contains("OpenURL: https://www.studio.example/", Harness.Log.ToString());
             Assert.Contains("Application.Quit", Harness.Log.ToString());

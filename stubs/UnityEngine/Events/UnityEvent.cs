@@ -1,6 +1,7 @@
 /*
- * Plain stand-in of UnityEngine.Events for this project: UnityEvent holds the listeners that code
- * (the host, standing in for the inspector's wiring) adds, and Invoke calls them in order. An
+ * Plain stand-in of UnityEngine.Events for this project: UnityEvent (and UnityEvent<T0>, whose
+ * listeners take one argument) holds the listeners that code (the host, standing in for the
+ * inspector's wiring) adds, and Invoke calls them in order. An
  * exception in one listener is logged and the rest still run. There are no persistent calls: a
  * cloned event keeps the same listeners, whose targets are not remapped to the clone.
  */
@@ -10,6 +11,8 @@ using System.Collections.Generic;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
 
     [Serializable]
     public class UnityEvent
@@ -56,6 +59,24 @@ namespace UnityEngine.Events
                     Debug.LogException(e);
                 }
             }
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0>
+    {
+        readonly UnityEvent calls = new UnityEvent();
+        T0 argument;
+
+        public void AddListener(UnityAction<T0> call)
+        {
+            calls.AddListener(() => call(argument));
+        }
+
+        public void Invoke(T0 arg0)
+        {
+            argument = arg0;
+            calls.Invoke();
         }
     }
 }
