@@ -82,7 +82,6 @@ namespace Host
         {
             Current = options;
             Engine.Reset(Path.GetFullPath(options.Data), options.Seed);
-            I2.Loc.LocalizationManager.CurrentLanguage = "English";
             Scenes.Register(options);
             Engine.LoadScene(options.Scene);
         }

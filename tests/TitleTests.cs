@@ -104,7 +104,7 @@ namespace Tests
         [Fact]
         public void LanguageButtonsRelocaliseTextsAndRelayTheirBoxes()
         {
-            Title();
+            Options options = Title();
             Harness.Keys("press DownArrow", "press DownArrow", "press DownArrow", "press Return", "wait 0.5", "press DownArrow", "press Return");
             Assert.Contains("Menu/Header: \"言語\"", Harness.Screen());
             Assert.Equal(10, Object.FindObjectsOfType<UnityEngine.UI.Text>().First(t => t.name == "Header").fontSize);
@@ -115,6 +115,9 @@ namespace Tests
             UnityEngine.SceneManagement.SceneManager.LoadScene("Title");
             Harness.Keys("wait 3");
             Assert.DoesNotContain("Menu/Hint", Harness.Screen());
+            Harness.Prefs(options);
+            Title(null, options.Data);
+            Assert.Contains("Main/Play/Label: \"プレイ\"", Harness.Screen());
         }
 
         [Fact]
@@ -169,6 +172,7 @@ namespace Tests
         public void ResetColoursThenDeleteAllDataBackToStartWithDefaults()
         {
             Options options = Title();
+            I2.Loc.LocalizationManager.CurrentLanguage = "Japanese";
             Harness.Keys("press F6", "press DownArrow", "press Return", "wait 0.5", "press Return");
             Assert.Contains("ColourIndexShip\t1", Harness.Prefs(options));
             for (int i = 0; i < 7; i++)
@@ -182,6 +186,8 @@ namespace Tests
             Assert.Equal("Start", Engine.ActiveScene);
             Assert.Equal(2, Preferences.instance.GetVolumeSetting());
             Assert.DoesNotContain("PrefVolume", Harness.Prefs(options));
+            Title(null, options.Data);
+            Assert.Contains("Main/Play/Label: \"PLAY\"", Harness.Screen());
         }
 
         [Fact]

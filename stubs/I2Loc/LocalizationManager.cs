@@ -4,10 +4,11 @@
  * header row "Key,English [en],Japanese [ja]" naming each language and its code, then one term a
  * line, the term's key first and then its text in each language (standard CSV: fields with commas,
  * quotes or line breaks are quoted, a quote inside doubled). Blank lines and lines whose key starts
- * with '#' are skipped. The first language is the one in use at start. GetTranslation returns the
- * text in the current language, the first language's text where that cell is empty, and null for
- * an unknown term. It does not remember the chosen language between runs, does no right-to-left
- * fixing, applies no parameters and loads no other sources.
+ * with '#' are skipped. The language set is kept in PlayerPrefs ("I2 Language"); at each engine
+ * start the stored one is in use, or the first language when none is stored. GetTranslation
+ * returns the text in the current language, the first language's text where that cell is empty,
+ * and null for an unknown term. It does no right-to-left fixing, applies no parameters and loads
+ * no other sources.
  */
 using System;
 using System.Collections.Generic;
@@ -28,6 +29,8 @@ namespace I2.Loc
         private static List<Language> languages;
         private static Dictionary<string, string[]> terms;
         private static int currentIndex;
+        private static bool started;
+        private const string LanguageKey = "I2 Language";
 
         /// <summary>
         /// Raised after the current language has changed; Localize listens to it.
@@ -54,6 +57,7 @@ namespace I2.Loc
                     Debug.LogError("LocalizationManager: no language '" + value + "' in I2Languages.csv");
                     return;
                 }
+                PlayerPrefs.SetString(LanguageKey, languages[index].name);
                 if (index == currentIndex)
                 {
                     return;
@@ -138,15 +142,29 @@ namespace I2.Loc
             return -1;
         }
 
+        /// <summary>A new engine start: the stored language is read again on next use.</summary>
+        internal static void Restart()
+        {
+            started = false;
+        }
+
         private static void Load()
         {
-            if (terms != null)
+            if (terms == null)
             {
-                return;
+                ReadTerms();
             }
+            if (!started)
+            {
+                started = true;
+                currentIndex = Math.Max(0, FindLanguage(PlayerPrefs.GetString(LanguageKey, ""), false));
+            }
+        }
+
+        private static void ReadTerms()
+        {
             languages = new List<Language>();
             terms = new Dictionary<string, string[]>();
-            currentIndex = 0;
 
             string path = Path.Combine(AppContext.BaseDirectory, "Resources", "I2Languages.csv");
             if (!File.Exists(path))

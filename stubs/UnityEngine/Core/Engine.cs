@@ -60,6 +60,7 @@ namespace UnityEngine
             Random.InitState(seed);
             Input.Reset();
             PlayerPrefs.Reload();
+            I2.Loc.LocalizationManager.Restart();
             Screen.Reset();
             SceneManagement.SceneManager.ClearHandlers();
         }
