@@ -47,10 +47,10 @@ namespace Host
             PlatformAndroid = Build.Asset<PlatformConfig>("PlatformConfig_Android");
             Palettes = new[]
             {
-                Palette("Arcade", "#000000", "#FFFFFF", "#1D2B53", "#FF004D", "#FFEC27", "#29ADFF", "#00E436", "#FFA300", "#7E2553"),
-                Palette("Gameboy", "#0F380F", "#9BBC0F", "#306230", "#8BAC0F", "#E0F8D0", "#88C070", "#346856", "#081820", "#C4F0C2"),
-                Palette("Sunset", "#2E1A47", "#FFD3A5", "#5C2751", "#FF6F59", "#F9C80E", "#43BCCD", "#EA3546", "#662E9B", "#FFFFFF"),
-                Palette("Ice", "#0B1F3A", "#E8F1F2", "#1B3B6F", "#A3CEF1", "#6096BA", "#274C77", "#FFFFFF", "#8B8C89", "#DDE6ED"),
+                Palette("Arcade", "#FFFFFF", "#000000", "#1D2B53", "#FF004D", "#FFEC27", "#29ADFF", "#00E436", "#FFA300", "#7E2553"),
+                Palette("Gameboy", "#9BBC0F", "#0F380F", "#306230", "#8BAC0F", "#E0F8D0", "#88C070", "#346856", "#081820", "#C4F0C2"),
+                Palette("Sunset", "#FFD3A5", "#2E1A47", "#5C2751", "#FF6F59", "#F9C80E", "#43BCCD", "#EA3546", "#662E9B", "#FFFFFF"),
+                Palette("Ice", "#E8F1F2", "#0B1F3A", "#1B3B6F", "#A3CEF1", "#6096BA", "#274C77", "#FFFFFF", "#8B8C89", "#DDE6ED"),
             };
             string[] lines = { "Play", "Options", "Colours", "Stats", "Language", "Quit", "MoreGames" };
             ButtonLines = new DialogueLineConfig[lines.Length];

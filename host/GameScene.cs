@@ -150,6 +150,7 @@ namespace Host
             Comp<UnlockPopup>(unlock, "popupObject", unlockPanel, "popupText", Text(unlockPanel.transform, "Text", null));
             GameObject bar = Obj("PlayerWeaponBar", canvas, true);
             Comp<PlayerWeaponBar>(bar, "cAnimator", bar.Add<Animator>());
+            Image(bar.transform, "PowerBar");
 
             GameObject dialogue = Obj("Dialogue", canvas, true);
             UnityEngine.UI.Image pilot = Image(dialogue.transform, "Pilot");

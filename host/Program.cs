@@ -39,7 +39,13 @@ namespace Host
                     case "--god-mode": o.GodMode = true; break;
                     case "--seed": o.Seed = int.Parse(args[++i], CultureInfo.InvariantCulture); break;
                     case "--data": o.Data = args[++i]; break;
-                    case "--scene": o.Scene = args[++i]; break;
+                    case "--scene":
+                        o.Scene = args[++i];
+                        if (Array.IndexOf(Scenes.Names, o.Scene) < 0)
+                        {
+                            throw new ArgumentException("unknown scene " + o.Scene);
+                        }
+                        break;
                     default: throw new ArgumentException("unknown option " + args[i]);
                 }
             }
@@ -109,9 +115,17 @@ namespace Host
                     Frames(float.Parse(words[1], CultureInfo.InvariantCulture));
                     return true;
                 case "press":
+                    // As the Windows player: Alt+Enter switches between full screen and window, and the game gets no Return.
+                    bool alt = Array.Exists(words, w => w.Equals("LeftAlt", StringComparison.OrdinalIgnoreCase) || w.Equals("RightAlt", StringComparison.OrdinalIgnoreCase));
                     for (int i = 1; i < words.Length; i++)
                     {
-                        Input.Press(Enum.Parse<KeyCode>(words[i], true));
+                        KeyCode key = Enum.Parse<KeyCode>(words[i], true);
+                        if (alt && key == KeyCode.Return)
+                        {
+                            Screen.fullScreen = !Screen.fullScreen;
+                            continue;
+                        }
+                        Input.Press(key);
                     }
                     Frames(2f / 60f);
                     return true;

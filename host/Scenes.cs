@@ -10,6 +10,7 @@ namespace Host
     {
         public static Assets Assets;
         public static Options Options;
+        public static readonly string[] Names = { "Start", "Title", "Game", "Debug" };
 
         public static void Register(Options options)
         {

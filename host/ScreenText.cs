@@ -1,7 +1,10 @@
 /*
  * The host's `screen` command: what a player would see and hear, as text. The game time and scene,
- * the main camera, the selected UI object, every active Text and every playing AudioSource.
+ * the main camera, the selected UI object, every shown Text with its colour, every shown Image and
+ * SpriteRenderer that has a sprite (with its colour; a sprite also with its world position), every
+ * playing AudioSource and each one-shot sound played since the previous `screen`.
  */
+using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using UnityEngine;
@@ -22,7 +25,8 @@ namespace Host
             {
                 b.Append("camera: background ").Append(camera.backgroundColor).Append(", rotation z ")
                     .Append(camera.transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture)).Append(", size ")
-                    .Append(camera.orthographicSize.ToString(CultureInfo.InvariantCulture)).AppendLine();
+                    .Append(camera.orthographicSize.ToString(CultureInfo.InvariantCulture)).Append(", position ")
+                    .Append(Position(camera.transform)).AppendLine();
             }
             if (EventSystem.current != null && EventSystem.current.currentSelectedGameObject != null)
             {
@@ -32,7 +36,23 @@ namespace Host
             {
                 if (text.enabled && !string.IsNullOrEmpty(text.text))
                 {
-                    b.Append("text ").Append(Path(text.transform)).Append(": \"").Append(text.text.Replace("\n", "\\n")).Append("\"").AppendLine();
+                    b.Append("text ").Append(Path(text.transform)).Append(": \"").Append(text.text.Replace("\n", "\\n")).Append("\" ")
+                        .Append(text.color).AppendLine();
+                }
+            }
+            foreach (Image image in UnityEngine.Object.FindObjectsOfType<Image>())
+            {
+                if (image.enabled && image.sprite != null)
+                {
+                    b.Append("image ").Append(Path(image.transform)).Append(": ").Append(image.sprite.name).Append(" ").Append(image.color).AppendLine();
+                }
+            }
+            foreach (SpriteRenderer sprite in UnityEngine.Object.FindObjectsOfType<SpriteRenderer>())
+            {
+                if (sprite.enabled && sprite.sprite != null)
+                {
+                    b.Append("sprite ").Append(Path(sprite.transform)).Append(" ").Append(Position(sprite.transform)).Append(": ")
+                        .Append(sprite.sprite.name).Append(" ").Append(sprite.color).AppendLine();
                 }
             }
             foreach (AudioSource source in UnityEngine.Object.FindObjectsOfType<AudioSource>())
@@ -43,7 +63,17 @@ namespace Host
                         .Append(" volume ").Append(source.volume.ToString("0.00", CultureInfo.InvariantCulture)).AppendLine();
                 }
             }
+            foreach (KeyValuePair<AudioSource, AudioClip> sound in AudioSource.TakeOneShotsPlayed())
+            {
+                b.Append("sound ").Append(Path(sound.Key.transform)).Append(": ").Append(sound.Value.name).AppendLine();
+            }
             return b.ToString();
+        }
+
+        static string Position(Transform t)
+        {
+            return "(" + t.position.x.ToString("0.00", CultureInfo.InvariantCulture) + ", "
+                + t.position.y.ToString("0.00", CultureInfo.InvariantCulture) + ")";
         }
 
         public static string Path(Transform t)

@@ -35,7 +35,7 @@ namespace Host
                 "platformConfig_NintendoSwitch", a.PlatformSwitch, "platformConfig_Android", a.PlatformAndroid,
                 "gameMode", o.Mode, "godMode", o.GodMode, "gifCaptureMode", o.GifCapture,
                 "hideArtworkInGifCaptureMode", true, "hideWeaponBarInGifCaptureMode", true,
-                "antiCheatPrefab", antiCheat.GetComponent<AntiCheat>(), "lockedIcon", new Sprite(),
+                "antiCheatPrefab", antiCheat.GetComponent<AntiCheat>(), "lockedIcon", TitleScene.Sprite("Locked"),
                 "arcadeCreditsPrefab", ArcadeCreditsDisplayPrefab(), "gifCaptureCanvas", GifCaptureCanvasPrefab());
             app.showTitleScreenWipe = true;
 
@@ -55,14 +55,9 @@ namespace Host
             border.Add<Canvas>();
             border.Add<DontDestroyOnLoad>();
             GameObject artworkParent = Host.Build.Obj("Artwork", border.transform, true);
-            GameObject full = Host.Build.Obj("ArtworkFull", artworkParent.transform, true);
-            full.Add<Image>();
-            full.SetActive(false);
-            GameObject simple = Host.Build.Obj("ArtworkSimple", artworkParent.transform, true);
-            simple.Add<Image>();
-            GameObject special = Host.Build.Obj("SpecialEventBanner", border.transform, true);
-            special.Add<Image>();
-            special.SetActive(false);
+            GameObject full = TitleScene.Off(TitleScene.Image(artworkParent.transform, "ArtworkFull").gameObject);
+            GameObject simple = TitleScene.Image(artworkParent.transform, "ArtworkSimple").gameObject;
+            GameObject special = TitleScene.Off(TitleScene.Image(border.transform, "SpecialEventBanner").gameObject);
             border.Add<BorderArtworkManager>().Set("artworkFull", full, "artworkSimple", simple, "artworkParent", artworkParent,
                 "showSpecialEventObjectsInEventBuild", true, "specialEventObjects", new[] { special });
 
@@ -103,7 +98,7 @@ namespace Host
         {
             GameObject canvas = Host.Build.Prefab("GifCaptureCanvas", true);
             canvas.Add<DontDestroyOnLoad>();
-            Host.Build.Obj("CaptureFrame", canvas.transform, true).Add<Image>();
+            TitleScene.Image(canvas.transform, "CaptureFrame");
             return canvas.Add<Canvas>();
         }
     }

@@ -147,7 +147,7 @@ namespace Tests
             Options options = Title();
             Harness.Keys("press DownArrow", "press DownArrow", "press Return", "wait 0.5", "press DownArrow", "press DownArrow", "press Return", "wait 0.5",
                 "press Return", "wait 0.5", "press DownArrow", "press DownArrow", "press Return");
-            Assert.Contains("camera: background #000000", Harness.Screen());
+            Assert.Contains("camera: background #FFFFFF", Harness.Screen());
             Assert.Equal("#1D2B53", Object.FindObjectOfType<Player>().GetComponent<SpriteRenderer>().color.ToString());
             string prefs = Harness.Prefs(options);
             Assert.Contains("ColourIndexShip\t2", prefs);

@@ -48,6 +48,7 @@ namespace UnityEngine
             coroutines.Clear();
             scenes.Clear();
             Physics.Reset();
+            AudioSource.oneShotsPlayed.Clear();
             suspended = 0;
             pendingScene = null;
             prefabHolder = null;

@@ -1,9 +1,12 @@
 /*
  * Plain stand-in of the Unity engine for this project: audio. Nothing is heard. An AudioSource
  * keeps its clip, volume and pitch and is playing from Play (or the end of PlayDelayed's delay)
- * until Stop or Pause; PlayOneShot records the clip and the game time as the last one-shot
- * played. AudioClip is a named asset with a length; AudioListener keeps the master volume.
+ * until Stop or Pause; PlayOneShot, on an active and enabled source, records the clip and the
+ * game time as the last one-shot played, and lists the sound for the host's screen until the host
+ * takes the list. AudioClip is a named asset with a length; AudioListener keeps the master volume.
  */
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -26,6 +29,15 @@ namespace UnityEngine
         float playFrom;
         AudioClip oneShot;
         float oneShotTime;
+        internal static readonly List<KeyValuePair<AudioSource, AudioClip>> oneShotsPlayed = new List<KeyValuePair<AudioSource, AudioClip>>();
+
+        /// <summary>The one-shots played since the last call, in order, each with its source.</summary>
+        public static KeyValuePair<AudioSource, AudioClip>[] TakeOneShotsPlayed()
+        {
+            KeyValuePair<AudioSource, AudioClip>[] sounds = oneShotsPlayed.ToArray();
+            oneShotsPlayed.Clear();
+            return sounds;
+        }
 
         public bool isPlaying
         {
@@ -71,8 +83,13 @@ namespace UnityEngine
                 Debug.LogError("PlayOneShot was called with a null AudioClip.");
                 return;
             }
+            if (!isActiveAndEnabled)
+            {
+                return;
+            }
             oneShot = clip;
             oneShotTime = Time.time;
+            oneShotsPlayed.Add(new KeyValuePair<AudioSource, AudioClip>(this, clip));
         }
     }
 }
