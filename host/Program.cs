@@ -41,7 +41,7 @@ namespace Host
                     case "--data": o.Data = args[++i]; break;
                     case "--scene":
                         o.Scene = args[++i];
-                        if (Array.IndexOf(Scenes.Names, o.Scene) < 0)
+                        if (!Scenes.Builders.ContainsKey(o.Scene))
                         {
                             throw new ArgumentException("unknown scene " + o.Scene);
                         }
@@ -116,10 +116,10 @@ namespace Host
                     return true;
                 case "press":
                     // As the Windows player: Alt+Enter switches between full screen and window, and the game gets no Return.
-                    bool alt = Array.Exists(words, w => w.Equals("LeftAlt", StringComparison.OrdinalIgnoreCase) || w.Equals("RightAlt", StringComparison.OrdinalIgnoreCase));
-                    for (int i = 1; i < words.Length; i++)
+                    KeyCode[] keys = Array.ConvertAll(words[1..], w => Enum.Parse<KeyCode>(w, true));
+                    bool alt = Array.Exists(keys, k => k == KeyCode.LeftAlt || k == KeyCode.RightAlt);
+                    foreach (KeyCode key in keys)
                     {
-                        KeyCode key = Enum.Parse<KeyCode>(words[i], true);
                         if (alt && key == KeyCode.Return)
                         {
                             Screen.fullScreen = !Screen.fullScreen;

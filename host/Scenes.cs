@@ -2,6 +2,8 @@
  * The host's part: registers the project's scenes, each built in code by its builder, with the
  * assets made once for the run and the project's input settings.
  */
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Host
@@ -10,7 +12,10 @@ namespace Host
     {
         public static Assets Assets;
         public static Options Options;
-        public static readonly string[] Names = { "Start", "Title", "Game", "Debug" };
+        public static readonly Dictionary<string, Action> Builders = new Dictionary<string, Action>
+        {
+            { "Start", StartScene.Build }, { "Title", TitleScene.Build }, { "Game", GameScene.Build }, { "Debug", DebugScene.Build },
+        };
 
         public static void Register(Options options)
         {
@@ -21,10 +26,10 @@ namespace Host
             Input.SetButton("Cancel", KeyCode.Escape, KeyCode.JoystickButton1);
             Input.SetAxis("Horizontal", new[] { KeyCode.LeftArrow, KeyCode.A }, new[] { KeyCode.RightArrow, KeyCode.D });
             Input.SetAxis("Vertical", new[] { KeyCode.DownArrow, KeyCode.S }, new[] { KeyCode.UpArrow, KeyCode.W });
-            Engine.RegisterScene("Start", StartScene.Build);
-            Engine.RegisterScene("Title", TitleScene.Build);
-            Engine.RegisterScene("Game", GameScene.Build);
-            Engine.RegisterScene("Debug", DebugScene.Build);
+            foreach (KeyValuePair<string, Action> scene in Builders)
+            {
+                Engine.RegisterScene(scene.Key, scene.Value);
+            }
         }
     }
 }

@@ -1,8 +1,8 @@
 /*
  * Plain stand-in of the Unity engine for this project: audio. Nothing is heard. An AudioSource
  * keeps its clip, volume and pitch and is playing from Play (or the end of PlayDelayed's delay)
- * until Stop or Pause; PlayOneShot, on an active and enabled source, records the clip and the
- * game time as the last one-shot played, and lists the sound for the host's screen until the host
+ * until Stop or Pause; PlayOneShot, on an active and enabled source, records the clip as the
+ * last one-shot played, and lists the sound for the host's screen until the host
  * takes the list. AudioClip is a named asset with a length; AudioListener keeps the master volume.
  */
 using System.Collections.Generic;
@@ -28,7 +28,6 @@ namespace UnityEngine
         bool playing;
         float playFrom;
         AudioClip oneShot;
-        float oneShotTime;
         internal static readonly List<KeyValuePair<AudioSource, AudioClip>> oneShotsPlayed = new List<KeyValuePair<AudioSource, AudioClip>>();
 
         /// <summary>The one-shots played since the last call, in order, each with its source.</summary>
@@ -44,15 +43,10 @@ namespace UnityEngine
             get { return playing && Time.time >= playFrom; }
         }
 
-        /// <summary>The clip PlayOneShot last played here (null if none), and when.</summary>
+        /// <summary>The clip PlayOneShot last played here (null if none).</summary>
         public AudioClip lastOneShot
         {
             get { return oneShot; }
-        }
-
-        public float lastOneShotTime
-        {
-            get { return oneShotTime; }
         }
 
         public void Play()
@@ -88,7 +82,6 @@ namespace UnityEngine
                 return;
             }
             oneShot = clip;
-            oneShotTime = Time.time;
             oneShotsPlayed.Add(new KeyValuePair<AudioSource, AudioClip>(this, clip));
         }
     }
