@@ -6,6 +6,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using CodeStage.AntiCheat.Detectors;
 using UnityEngine;
 
 namespace Host
@@ -132,6 +133,20 @@ namespace Host
                 case "touch":
                     Input.Tap();
                     Frames(2f / 60f);
+                    return true;
+                case "cheat":
+                    // Stands in for running a cheat tool against the game: each live detector of that kind reports it.
+                    Type detector = words[1] switch
+                    {
+                        "injection" => typeof(InjectionDetector),
+                        "speedhack" => typeof(SpeedHackDetector),
+                        "obscured" => typeof(ObscuredCheatingDetector),
+                        _ => throw new ArgumentException("unknown cheat " + words[1]),
+                    };
+                    foreach (Detector found in UnityEngine.Object.FindObjectsOfType(detector))
+                    {
+                        found.Detect();
+                    }
                     return true;
                 case "screen":
                     Console.Out.Write(ScreenText.Describe());

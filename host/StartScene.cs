@@ -1,9 +1,11 @@
 /*
  * The host's part: the Start scene, built in code. App with its sibling managers (kept across
  * scenes), the status text, the border artwork and the screen wipe. App is made first, since the
- * others read App.instance in Awake. Also the prefabs App spawns by platform and option: anti-cheat,
- * the arcade credits display (Arcade) and the GIF capture canvas (--gif-capture).
+ * others read App.instance in Awake. Also the prefabs App spawns by platform and option: anti-cheat
+ * (its detectors' events mark its AntiCheat), the arcade credits display (Arcade) and the GIF
+ * capture canvas (--gif-capture).
  */
+using CodeStage.AntiCheat.Detectors;
 using I2.Loc;
 using UnityEngine;
 using UnityEngine.UI;
@@ -27,7 +29,10 @@ namespace Host
             appObject.Add<DontDestroyOnLoad>();
 
             GameObject antiCheat = Host.Build.Prefab("AntiCheat");
-            antiCheat.Add<AntiCheat>();
+            AntiCheat guard = antiCheat.Add<AntiCheat>();
+            antiCheat.Add<InjectionDetector>().detectionEvent.AddListener(guard.FiddlingWithInjection);
+            antiCheat.Add<SpeedHackDetector>().detectionEvent.AddListener(guard.FiddlingWithSpeedHack);
+            antiCheat.Add<ObscuredCheatingDetector>().detectionEvent.AddListener(guard.FiddlingWithObscuredCheating);
             antiCheat.Add<DontDestroyOnLoad>();
 
             app.Set("appConfig", a.AppConfig, "arcadeConfig", a.ArcadeConfig,

@@ -265,10 +265,12 @@ namespace Tests
         [Fact]
         public void CheatingRecoloursTheFinalScoreAndPostsNothing()
         {
-            Player ship = Run(new Options { Platform = Platform.MobileStore }, "touch");
-            AntiCheat.instance.FiddlingWithInjection();
-            Die(ship);
-            Assert.DoesNotContain("[SNS] Attempting to post", Harness.Log.ToString());
+            Harness.Boot(new Options { Platform = Platform.MobileStore });
+            Harness.Keys("wait 3", "press Return", "wait 1", "cheat speedhack", "touch", "wait 0.3");
+            ScoreManager.instance.AddScore(300);
+            Die(Object.FindObjectOfType<Player>());
+            Assert.Contains("[SNS] Detected fiddling!! (Speed Hack)", Harness.Log.ToString());
+            Assert.DoesNotContain("[SNS] Attempting", Harness.Log.ToString());
             Assert.Equal(ColourManager.GetChosenColour(ColouredSpriteType.Alien),
                 Object.FindObjectsOfType<UnityEngine.UI.Text>().First(t => t.name == "FinalScore").color);
         }

@@ -451,7 +451,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Instantiate: clones a GameObject with its children and components. Serialized fields are
-        /// copied; references into the cloned hierarchy point to the clones, others are shared.
+        /// copied; references into the cloned hierarchy, listeners' targets included, point to the clones,
+        /// others are shared.
         /// </summary>
         internal static Object Clone(Object original, Vector3? position, Quaternion? rotation, Transform parent)
         {
@@ -553,6 +554,11 @@ namespace UnityEngine
         static bool TryCopy(object value, Dictionary<Object, Object> map, out object copy)
         {
             copy = value;
+            if (value is Delegate call && call.Target is Object target && map.TryGetValue(target, out Object mappedTarget))
+            {
+                copy = Delegate.CreateDelegate(call.GetType(), mappedTarget, call.Method);
+                return true;
+            }
             if (value == null || value is string || value.GetType().IsValueType || value is Delegate)
             {
                 return true;

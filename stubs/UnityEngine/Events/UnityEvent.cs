@@ -2,8 +2,9 @@
  * Plain stand-in of UnityEngine.Events for this project: UnityEvent (and UnityEvent<T0>, whose
  * listeners take one argument) holds the listeners that code (the host, standing in for the
  * inspector's wiring) adds, and Invoke calls them in order. An
- * exception in one listener is logged and the rest still run. There are no persistent calls: a
- * cloned event keeps the same listeners, whose targets are not remapped to the clone.
+ * exception in one listener is logged and the rest still run. A cloned event keeps the same
+ * listeners; one that calls a method of an object in the cloned hierarchy calls the clone's, as
+ * Unity remaps the inspector's calls.
  */
 using System;
 using System.Collections.Generic;
