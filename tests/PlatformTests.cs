@@ -194,9 +194,7 @@ namespace Tests
             Harness.Boot(new Options { Platform = Platform.Arcade });
             Harness.Keys("wait 3", "press C", "press Space", "wait 1", "press Space", "wait 0.3");
             Assert.Equal(0, ArcadeCredits.instance.GetCredits());
-            Player ship = Object.FindObjectOfType<Player>();
-            ObjectPooler.reference.SpawnObjectFromPool(PoolObjectType.AlienNormal, ship.transform.position);
-            Harness.Keys("wait 3");
+            Die(Object.FindObjectOfType<Player>());
             string screen = Harness.Screen();
             Assert.Contains("ArcadeIcon/PressToPlay: \"PLAY AGAIN\"", screen);
             Assert.Contains(Credits + "\"1\"", screen);
@@ -218,8 +216,7 @@ namespace Tests
                 Harness.Keys("press LeftBracket");
             }
             Harness.Keys("press Space", "wait 1", "press Space", "wait 0.3");
-            ObjectPooler.reference.SpawnObjectFromPool(PoolObjectType.AlienNormal, Object.FindObjectOfType<Player>().transform.position);
-            Harness.Keys("wait 3");
+            Die(Object.FindObjectOfType<Player>());
             string screen = Harness.Screen();
             Assert.Contains("ArcadeIcon/InsertCoin/Label: \"INSERT COIN\"", screen);
             Assert.DoesNotContain("PLAY AGAIN", screen);
@@ -265,10 +262,10 @@ namespace Tests
         [Fact]
         public void CheatingRecoloursTheFinalScoreAndPostsNothing()
         {
-            Harness.Boot(new Options { Platform = Platform.MobileStore });
-            Harness.Keys("wait 3", "press Return", "wait 1", "cheat speedhack", "touch", "wait 0.3");
+            Player ship = Run(new Options { Platform = Platform.MobileStore }, "touch");
+            Harness.Keys("cheat speedhack");
             ScoreManager.instance.AddScore(300);
-            Die(Object.FindObjectOfType<Player>());
+            Die(ship);
             Assert.Contains("[SNS] Detected fiddling!! (Speed Hack)", Harness.Log.ToString());
             Assert.DoesNotContain("[SNS] Attempting", Harness.Log.ToString());
             Assert.Equal(ColourManager.GetChosenColour(ColouredSpriteType.Alien),
