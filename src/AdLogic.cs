@@ -96,6 +96,7 @@ public class AdLogic : MonoBehaviour
             return;
 
         displayingBanner = true;
+        StopAllCoroutines();
         RequestAds.instance.RequestBanner();
     }
 

@@ -217,7 +217,7 @@ public class Boss : MonoBehaviour
 
     private IEnumerator AlienStreamAttackCoroutine()
     {
-        int numAliensToSpawnIndex = Random.Range(0, alienStreamCounts.Length - 1);
+        int numAliensToSpawnIndex = Random.Range(0, alienStreamCounts.Length);
         int numAliensToSpawn = alienStreamCounts[numAliensToSpawnIndex];
 
         for (int i = 0; i < numAliensToSpawn; i++)

@@ -31,6 +31,7 @@ public class ButtonOutput_DeleteData : ButtonOutput {
 			
 			Debug.Log ("RESETTING COLOURS...");
 			ColourManager.instance.ResetAllColours();
+			InputManager.SetInputAllowed ( true );
 			
 		}
 		

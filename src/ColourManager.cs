@@ -66,6 +66,7 @@ public class ColourManager : MonoBehaviour
     public void LoadPalettePreferences()
     {
         currentPaletteIndex = ObscuredPrefs.GetInt(pPrefKey_Palette, 0);
+        ResetPreviewedPalette();
         colourIndexShip = ObscuredPrefs.GetInt(pPrefKey_Ship, colourPalettes[0].presets[0].indexShip);
         colourIndexAlien = ObscuredPrefs.GetInt(pPrefKey_Alien, colourPalettes[0].presets[0].indexAlien);
         colourIndexEffect = ObscuredPrefs.GetInt(pPrefKey_Effect, colourPalettes[0].presets[0].indexEffect);

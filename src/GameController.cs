@@ -377,7 +377,7 @@ public class GameController : MonoBehaviour
 
         bool shouldFlash = false;
 
-        int rand = Random.Range(0, lineList.dialogueLines.Length - 1);
+        int rand = Random.Range(0, lineList.dialogueLines.Length);
         emotionToSend = lineList.dialogueLines[rand].dialogueEmotion;
         switch (dType)
 		{

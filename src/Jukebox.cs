@@ -62,7 +62,7 @@ public class Jukebox : MonoBehaviour
 		if (currentSetting == 0)
 			return;
 
-		cMusicPlayerMain.Play ();
+		cMusicPlayerMain.Play (playDelay);
 	}
 
 	public void PauseMain()

@@ -146,16 +146,16 @@ public class LocalHighScores : MonoBehaviour
     public bool HighScoreWasLoggedByPlayer(int i)
     { 
         string thisScoreName = localHighScores[i].Name;
-        if (       defaultName1.Contains(thisScoreName)
-                || defaultName2.Contains(thisScoreName)
-                || defaultName3.Contains(thisScoreName)
-                || defaultName4.Contains(thisScoreName)
-                || defaultName5.Contains(thisScoreName)
-                || defaultName6.Contains(thisScoreName)
-                || defaultName7.Contains(thisScoreName)
-                || defaultName8.Contains(thisScoreName)
-                || defaultName9.Contains(thisScoreName)
-                || defaultName10.Contains(thisScoreName)
+        if (       defaultName1.Equals(thisScoreName)
+                || defaultName2.Equals(thisScoreName)
+                || defaultName3.Equals(thisScoreName)
+                || defaultName4.Equals(thisScoreName)
+                || defaultName5.Equals(thisScoreName)
+                || defaultName6.Equals(thisScoreName)
+                || defaultName7.Equals(thisScoreName)
+                || defaultName8.Equals(thisScoreName)
+                || defaultName9.Equals(thisScoreName)
+                || defaultName10.Equals(thisScoreName)
         )
         {
             return false;

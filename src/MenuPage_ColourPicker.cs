@@ -57,9 +57,9 @@ public class MenuPage_ColourPicker : MenuPage {
 		RefreshColourPickerButtons();
 
 		//if link is broken, set selection to first node.
-		if (!EventSystem.current.currentSelectedGameObject.activeInHierarchy) {
-			// The refresh may have hidden the selected button, for example when the new palette
-			// has fewer colours; focus then returns to the initial button.
+		if (EventSystem.current.currentSelectedGameObject == null || !EventSystem.current.currentSelectedGameObject.activeInHierarchy) {
+			// Nothing may be selected, or the refresh may have hidden the selected button, for example
+			// when the new palette has fewer colours; focus then returns to the initial button.
 			SetMenuSelectionToInitialSelection();
 		}
 	}

@@ -75,11 +75,13 @@ public class MusicPlayer : MonoBehaviour
 	/// <param name="duration">duration of fade to full</param>
 	public void FadeIn(float duration)
 	{
-		//If we are already here, do nothing.
-		if (musicState != MusicState.Playing)
+		//If we are already here, playing at full volume, do nothing.
+		if (musicState != MusicState.Playing || cAudioSource.volume < 1.0f)
 		{
 			cAudioSource.clip = music;
 
+			//A fade-out still running would pause or stop the music at its end.
+			StopAllCoroutines();
 			StartCoroutine(FadeVolumeOverTime(1.0f, duration, MusicState.Playing));
 		}
 	}

@@ -91,6 +91,7 @@ public class NameManager : MonoBehaviour {
             {
                 Debug.LogError("<b>" + playerName + " is offensive.</b>");
                 ConcatenateParts();
+                ValidateNameIsAppropriateLength();
             }
             else
             {

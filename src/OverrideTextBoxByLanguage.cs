@@ -139,8 +139,10 @@ public class OverrideTextBoxByLanguage : MonoBehaviour {
 	private void SetRussia () {
 
 		// An unassigned config means this language uses no override.
-		if (overrideConfigRussian == null)
+		if (overrideConfigRussian == null) {
+			SetDefaults();
 			return;
+		}
 		
 		// The flag is cleared before applying, so a later switch to a default language restores
 		// the stored values.
@@ -150,8 +152,10 @@ public class OverrideTextBoxByLanguage : MonoBehaviour {
 
 	private void SetChinese () {
 
-		if (overrideConfigChinese == null)
+		if (overrideConfigChinese == null) {
+			SetDefaults();
 			return;
+		}
 		
 		currentlyUsingDefaults = false;
 		SetValues(overrideConfigChinese);
@@ -159,8 +163,10 @@ public class OverrideTextBoxByLanguage : MonoBehaviour {
 
 	private void SetJapanese () {
 
-		if (overrideConfigJapanese == null)
+		if (overrideConfigJapanese == null) {
+			SetDefaults();
 			return;
+		}
 		
 		currentlyUsingDefaults = false;
 		SetValues(overrideConfigJapanese);

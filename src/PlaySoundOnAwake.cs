@@ -13,15 +13,12 @@ public class PlaySoundOnAwake : MonoBehaviour
 
 	private void Start()
 	{
-		if (preventPlayIfAttractModeMuted)
+		if (preventPlayIfAttractModeMuted && (App.instance.appConfig.platform == Platform.Arcade) && (MuteAttractMode.muteAttractMode))
 		{
-			if ((App.instance.appConfig.platform == Platform.Arcade) && (MuteAttractMode.muteAttractMode))
-			{
-				//Do not play
-			} else {
-				cAudioSource.Play();
-				Destroy(this);
-			}
+			//Do not play
+		} else {
+			cAudioSource.Play();
+			Destroy(this);
 		}
 	}
 }

@@ -19,6 +19,8 @@ public class ShareScore : MonoBehaviour {
 
 		RenderTexture rt = new RenderTexture(width, height, 24);
 		
+		if (capturedScreenShot != null)
+			Destroy(capturedScreenShot);
 		capturedScreenShot = new Texture2D(width, height, TextureFormat.RGB24, false);
 	    RenderTexture.active = rt;
 		

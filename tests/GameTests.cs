@@ -1,5 +1,6 @@
 // Jobs 16 to 27: the Game scene, entered from the title and played by keys; then the rules the jobs
 // rest on (spawn pacing, weapon power, hyperdrive and boss cadence, final score, high scores, names).
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Host;
@@ -55,13 +56,14 @@ namespace Tests
         [Fact]
         public void RunStartsOnTheFirstPressAfterTheGreeting()
         {
-            Game();
+            // With this seed the greeting is the last of the four lines.
+            Game(new Options { Seed = 3 });
             string screen = Harness.Screen();
             Assert.Contains("TapToStart/Prompt: \"PRESS SPACE TO START\"", screen);
             string name = NameManager.instance.GetName();
             Assert.InRange(name.Length, 3, 8);
             Harness.Keys("wait 3");
-            Assert.Matches("Dialogue/Line: \"[^\"]*" + name, Harness.Screen());
+            Assert.Contains("Dialogue/Line: \"Let's go, " + name + "!", Harness.Screen());
             Assert.Equal("showButton", Object.FindObjectOfType<PressToStartButton>().GetComponent<Animator>().lastTrigger);
             Harness.Keys("press Space", "wait 0.1");
             Assert.DoesNotContain("PRESS SPACE", Harness.Screen());
@@ -155,7 +157,14 @@ namespace Tests
             Boss boss = Object.FindObjectOfType<Boss>();
             Assert.NotNull(boss);
             Assert.Contains("WARNING!", Harness.Screen());
-            Harness.Keys("wait 4");
+            // Its first attack is a stream of aliens; with this seed it sends the last of its counts, five.
+            HashSet<Enemy> streamed = new HashSet<Enemy>();
+            for (int i = 0; i < 75; i++)
+            {
+                Harness.Keys("wait 0.1");
+                streamed.UnionWith(Object.FindObjectsOfType<Enemy>());
+            }
+            Assert.Equal(5, streamed.Count);
             Assert.Contains("MusicBoss: BossMusic", Harness.Screen());
             BossEye[] eyes = Field<BossEye[]>(boss, "eyes");
             for (int i = 0; i < 40 && !eyes[0].EyeIsOpen(); i++)
@@ -297,6 +306,19 @@ namespace Tests
             Game(null, options.Data);
             Harness.Keys("press Space", "wait 1");
             Assert.DoesNotContain("audio Jukebox", Harness.Screen());
+            // A boss fades the music out over 2 s; a hyperdrive straight away fades it back in for the next sector.
+            Game(new Options { Mode = GameMode.Onslaught, GodMode = true });
+            Harness.Keys("press Space");
+            for (int i = 0; i < 3; i++)
+            {
+                Harness.Keys("wait 2");
+                Collect(6);
+            }
+            Harness.Keys("wait 1.1");
+            Assert.NotNull(Object.FindObjectOfType<Boss>());
+            Collect(6);
+            Harness.Keys("wait 3");
+            Assert.Contains("audio Jukebox/MusicMain: MainMusic volume 1.00", Harness.Screen());
         }
 
         [Fact]

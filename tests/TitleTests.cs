@@ -2,6 +2,7 @@
 using System.Linq;
 using Host;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 namespace Tests
@@ -152,6 +153,11 @@ namespace Tests
             string prefs = Harness.Prefs(options);
             Assert.Contains("ColourIndexShip\t2", prefs);
             Assert.Contains("ColourIndexBackground\t0", prefs);
+            // A palette change while nothing is selected (a click elsewhere clears it) gives focus back to the first colour.
+            Stats.instance.statSector = 2;
+            EventSystem.current.SetSelectedGameObject(null);
+            Harness.Keys("press F8");
+            Assert.Equal("Colour0", EventSystem.current.currentSelectedGameObject?.name);
         }
 
         [Fact]
@@ -181,6 +187,7 @@ namespace Tests
             }
             Harness.Keys("press Return");
             Assert.Contains("RESETTING COLOURS...", Harness.Log.ToString());
+            Assert.True(InputManager.allowInput);
             Assert.Contains("ColourIndexShip\t0", Harness.Prefs(options));
             Harness.Keys("press UpArrow", "press Return", "wait 0.2");
             Assert.Equal("Start", Engine.ActiveScene);
