@@ -32,10 +32,10 @@ public class AdLogic : MonoBehaviour
     public void StartManually()
     {
         instance = this;
-        SetNextInterstiailRequirements();
+        SetNextInterstitialRequirements();
     }
 
-    private void SetNextInterstiailRequirements()
+    private void SetNextInterstitialRequirements()
     {
         gamesPlayedSinceLastInterstitial = 0;
         // Measured against Time.time: with the defaults, the next interstitial is allowed 45 to 90
@@ -81,7 +81,7 @@ public class AdLogic : MonoBehaviour
         RequestAds.instance.ShowInterstitial();
         // Resets the game count and draws fresh thresholds, so the next cycle is measured from
         // this moment.
-        SetNextInterstiailRequirements();
+        SetNextInterstitialRequirements();
     }
 
     private void CleanupInterstitial()

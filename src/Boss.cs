@@ -73,9 +73,9 @@ public class Boss : MonoBehaviour
     private EnemySpawner enemySpawner;
 
 
-    public void Initialise (float speed)
+    public void Initialise (float delayBetweenEnemies)
     {
-        delayBetweenMoves = speed * delayMultiplier;
+        delayBetweenMoves = delayBetweenEnemies * delayMultiplier;
 
         strafeSpeedDefault = cMoveConstantly.GetStrafeSpeed();
         strafeSpeedVomit = strafeSpeedDefault * strafeSpeedMultiplierOnVomit;

@@ -5,12 +5,12 @@ using UnityEngine.UI;
 [RequireComponent(typeof(Button))]
 public class ButtonObject_EventReceiver : EventTrigger {
 	
-	private ButtonObject newButton;
+	private ButtonObject buttonObject;
 	
 	public bool showDebugLogs = false;
 	
 	void Awake () {
-		newButton = GetComponent<ButtonObject>();
+		buttonObject = GetComponent<ButtonObject>();
 	}
 	
 	public override void OnDeselect (BaseEventData data){
@@ -18,8 +18,8 @@ public class ButtonObject_EventReceiver : EventTrigger {
 		if ( showDebugLogs ) {
 			Debug.Log ("OnDeselect called.");
 		}
-		newButton.enableBackground = false;
-		newButton.ButtonHighlightExit ();
+		buttonObject.enableBackground = false;
+		buttonObject.ButtonHighlightExit ();
 		
 	}
 	
@@ -43,7 +43,7 @@ public class ButtonObject_EventReceiver : EventTrigger {
 			Debug.Log ("OnPointerClick called.");
 		}
 		
-		newButton.enableBackground = false;
+		buttonObject.enableBackground = false;
 		
 	}
 	
@@ -52,7 +52,7 @@ public class ButtonObject_EventReceiver : EventTrigger {
 		if ( showDebugLogs ) {
 			Debug.Log ("OnPointerDown called.");
 		}
-		newButton.enableBackground = false;
+		buttonObject.enableBackground = false;
 		
 	}
 	
@@ -61,8 +61,8 @@ public class ButtonObject_EventReceiver : EventTrigger {
 		if ( showDebugLogs ) {
 			Debug.Log ("OnPointerEnter called.");
 		}
-		newButton.enableBackground = true;
-		newButton.ButtonHighlightEnter ();
+		buttonObject.enableBackground = true;
+		buttonObject.ButtonHighlightEnter ();
 		
 	}
 	
@@ -71,8 +71,8 @@ public class ButtonObject_EventReceiver : EventTrigger {
 		if ( showDebugLogs ) {
 			Debug.Log ("OnPointerExit called.");
 		}
-		newButton.enableBackground = false;
-		newButton.ButtonHighlightExit ();
+		buttonObject.enableBackground = false;
+		buttonObject.ButtonHighlightExit ();
 	
 	}
 	
@@ -81,7 +81,7 @@ public class ButtonObject_EventReceiver : EventTrigger {
 		if ( showDebugLogs ) {
 			Debug.Log ("OnPointerUp called.");
 		}
-		newButton.enableBackground = true;
+		buttonObject.enableBackground = true;
 		
 	}
 	
@@ -90,9 +90,9 @@ public class ButtonObject_EventReceiver : EventTrigger {
 		if ( showDebugLogs ) {
 			Debug.Log ("OnSelect called.");
 		}
-		newButton.enableBackground = true;
+		buttonObject.enableBackground = true;
 		
-		newButton.ButtonHighlightEnter ();
+		buttonObject.ButtonHighlightEnter ();
 		
 	}
 	
@@ -101,7 +101,7 @@ public class ButtonObject_EventReceiver : EventTrigger {
 		if ( showDebugLogs ) {
 			Debug.Log ("OnSubmit called.");
 		}
-		newButton.enableBackground = false;
+		buttonObject.enableBackground = false;
 		
 	}
 	

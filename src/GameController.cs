@@ -375,23 +375,23 @@ public class GameController : MonoBehaviour
         string textToSend = string.Empty;
         Emotion emotionToSend;
 
-        bool shouldFlash = false;
+        bool hideAfterDelay = false;
 
         int rand = Random.Range(0, lineList.dialogueLines.Length);
         emotionToSend = lineList.dialogueLines[rand].dialogueEmotion;
         switch (dType)
 		{
 			case DialogueType.NextSector:
-				shouldFlash = true;
+				hideAfterDelay = true;
 				break;
 			case DialogueType.GameOverGood:
-				shouldFlash = false;
+				hideAfterDelay = false;
 				break;
 			case DialogueType.GameOverBad:
-				shouldFlash = false;
+				hideAfterDelay = false;
 				break;
 			case DialogueType.Greeting:
-				shouldFlash = false;
+				hideAfterDelay = false;
 				break;
 		}
 
@@ -406,7 +406,7 @@ public class GameController : MonoBehaviour
 		textToSend = textToSend.Replace("######", NameManager.instance.GetName());
         if (dType == DialogueType.NextSector) textToSend = textToSend.Replace("$$$", sector.ToString());
         
-        DialogueManager.instance.DisplayDialogueRaw(textToSend, emotionToSend, shouldFlash);
+        DialogueManager.instance.DisplayDialogueRaw(textToSend, emotionToSend, hideAfterDelay);
     }
 
     public bool GetPlayerIsDead()

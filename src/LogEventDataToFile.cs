@@ -29,12 +29,12 @@ public class LogEventDataToFile : MonoBehaviour
 	void InitialiseFile()
 	{
 		string dirAddress = Application.dataPath + "/Special_Event_Logs/";
-		string postFix = fileNameTemplate + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + ".txt";
+		string fileName = fileNameTemplate + DateTime.Now.Year + "_" + DateTime.Now.Month + "_" + DateTime.Now.Day + ".txt";
 
 		//If the directory file doesn't exist, we'll make it
 		CreateFolderIfNonExistent(dirAddress);
 
-		fileAddress = dirAddress + postFix;
+		fileAddress = dirAddress + fileName;
 		
 		File.AppendAllText(fileAddress, "SWITCH 'N' SHOOT - App started at " + DateTime.Now + tokenSeparator + "NAME" + tokenSeparator + "SCORE" + tokenSeparator
 							+ "SECTOR" + tokenSeparator + "SURVIVED" + tokenSeparator + "GAP" + tokenBreak);

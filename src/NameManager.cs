@@ -40,7 +40,7 @@ public class NameManager : MonoBehaviour {
     {
         playerName = namePartsB.nameParts[Random.Range(0, namePartsB.nameParts.Length)];
 
-        bool addedA = false;
+        bool skippedA = false;
 
         if (RandomSuccess(chanceOfNamePartA))
         {
@@ -48,10 +48,10 @@ public class NameManager : MonoBehaviour {
         }
         else
         {
-            addedA = true;
+            skippedA = true;
         }
 
-        if (addedA || RandomSuccess(chanceOfNamePartC))
+        if (skippedA || RandomSuccess(chanceOfNamePartC))
         {
             playerName += namePartsC.nameParts[Random.Range(0, namePartsC.nameParts.Length)];
         }

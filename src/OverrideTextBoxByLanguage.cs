@@ -101,7 +101,7 @@ public class OverrideTextBoxByLanguage : MonoBehaviour {
 				SetJapanese();
 				break;
 			case "ru":
-				SetRussia();
+				SetRussian();
 				break;
 			default:
 				SetDefaults();
@@ -136,7 +136,7 @@ public class OverrideTextBoxByLanguage : MonoBehaviour {
 	///////////////////
 	// Languages
 	//////
-	private void SetRussia () {
+	private void SetRussian () {
 
 		// An unassigned config means this language uses no override.
 		if (overrideConfigRussian == null) {

@@ -19,7 +19,7 @@ public class Player : MonoBehaviour
     private FlashComponent cPowerupFlash;
     [SerializeField]
     private PlayerGameplayInput cPlayerGameplayInput;
-    private PlayerDemo cDemoMode;
+    private PlayerDemo cPlayerDemo;
 
     private int direction = 1;
 
@@ -44,8 +44,8 @@ public class Player : MonoBehaviour
     public void EnableDemoMode()
     {
         this.demoMode = true;
-        this.cDemoMode = GetComponent<PlayerDemo>();
-        this.cDemoMode.enabled = true;
+        this.cPlayerDemo = GetComponent<PlayerDemo>();
+        this.cPlayerDemo.enabled = true;
     }
 
     void Update()

@@ -34,8 +34,8 @@ public class PlayerMovement : MonoBehaviour
 
     public void Move()
     {
-        Vector3 playerPos = new Vector3(this.moveSpeed * this.smoothMovementCompensator * GameSpeed.gameScaledDeltaTime * this.player.GetDirection(), 0f, 0f);
-        this.mTransform.position += playerPos;
+        Vector3 movement = new Vector3(this.moveSpeed * this.smoothMovementCompensator * GameSpeed.gameScaledDeltaTime * this.player.GetDirection(), 0f, 0f);
+        this.mTransform.position += movement;
     }
 
     public void WraparoundEdges()

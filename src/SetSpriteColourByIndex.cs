@@ -81,8 +81,8 @@ public class SetSpriteColourByIndex : MonoBehaviour
         {
             for (int i = 0; i < particleSystems.Length; i++)
             {
-                var startColor = particleSystems[i].main;
-                startColor.startColor = colourToSet;
+                var mainModule = particleSystems[i].main;
+                mainModule.startColor = colourToSet;
 
                 ForceParticlesColour(colourToSet);
             }

@@ -61,17 +61,17 @@ public class TATEModeManager : MonoBehaviour
             Debug.LogError("Attempted to change TATE Mode in Arcade build.");
             return;
         }
-        int TATEmode = Preferences.instance.GetTATESetting();
-        TATEmode++;
+        int setting = Preferences.instance.GetTATESetting();
+        setting++;
         
-        if(TATEmode > (int)TATEMode.RightSideUp)
+        if(setting > (int)TATEMode.RightSideUp)
         {
-            TATEmode = (int)TATEMode.Off;
+            setting = (int)TATEMode.Off;
         }
         
-        ApplyBoolSettingBasedOnIntValue(TATEmode);
+        ApplyBoolSettingBasedOnIntValue(setting);
         
-        Preferences.instance.SetTATESetting(TATEmode);
+        Preferences.instance.SetTATESetting(setting);
 
         BroadcastChange();
     }

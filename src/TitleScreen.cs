@@ -87,9 +87,9 @@ public class TitleScreen : MonoBehaviour {
 		scoreIntTop = (int)LocalHighScores.instance.localHighScores[0].Score;
 
 		//Destroy any existing player remote input objects
-		var remotePlayerInput_destroy = FindObjectOfType(typeof(PlayerGameplayInput)) as PlayerGameplayInput;
+		var playerInput = FindObjectOfType(typeof(PlayerGameplayInput)) as PlayerGameplayInput;
 		// Destroy removes only the component, not its GameObject.
-		Destroy(remotePlayerInput_destroy);
+		Destroy(playerInput);
 
 		//Delay for a moment then animate the title drawing.
 		StartCoroutine(DelayBeforeAnimation());
