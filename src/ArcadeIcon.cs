@@ -45,7 +45,7 @@ public class ArcadeIcon : MonoBehaviour
 			ScoreManager sm = ScoreManager.instance;
 			if (sm != null)
 			{
-				if ((int)sm.GetFinalScore() < ArcadeCredits.instance.GetConsolationCreditThreshold())
+				if (sm.GetFinalScore() < ArcadeCredits.instance.GetConsolationCreditThreshold())
 				{
 					ArcadeCredits.instance.UseConsolationCredit ();
 				}

@@ -21,7 +21,7 @@ public class BorderArtworkManager : MonoBehaviour {
 	
 	public void InitialiseBorderArtwork ( Platform platform ) {
 	
-		if ( (bool)App.instance.gifCaptureMode && (bool)App.instance.hideArtworkInGifCaptureMode ) {
+		if ( App.instance.gifCaptureMode && App.instance.hideArtworkInGifCaptureMode ) {
 			Destroy ( this.gameObject );
 			return;
 		}

@@ -378,7 +378,7 @@ public class Boss : MonoBehaviour
 
     private void DropPowerup(Vector3 spawnPos)
     {
-        Powerup spawnedPowerup = Instantiate(powerupPrefab, spawnPos, Quaternion.identity) as Powerup;
+        Powerup spawnedPowerup = Instantiate(powerupPrefab, spawnPos, Quaternion.identity);
         spawnedPowerup.UsePhysicsFall();
     }
 

@@ -1,4 +1,3 @@
-using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,7 +21,7 @@ public class ButtonOutput_SpriteColour : ButtonOutput
 
     public override void OnButtonPressed()
     {
-        ColourManager.instance.ChangeColourPref(typeToSet, (ObscuredInt) colourIndex);
+        ColourManager.instance.ChangeColourPref(typeToSet, colourIndex);
         Color changedColour = ColourManager.GetColourFromCurrentPalette(colourIndex);
         if (exampleSprite != null)
         {

@@ -81,12 +81,12 @@ public class ColourManager : MonoBehaviour
     {
         // If the change is going to put both the Background and Player Ship colours the same colour, we'll actually need to reassign the player
         // ship back to what it was before (the back to the background) - this prevents the same colour being displayed twice.
-        if (spriteType == ColouredSpriteType.Ship && (int)newIndex == colourIndexBackground)
+        if (spriteType == ColouredSpriteType.Ship && newIndex == colourIndexBackground)
         {
             colourIndexBackground = colourIndexShip;
             ObscuredPrefs.SetInt(pPrefKey_Background, colourIndexShip);
         }
-        else if (spriteType == ColouredSpriteType.Background && (int)newIndex == colourIndexShip)
+        else if (spriteType == ColouredSpriteType.Background && newIndex == colourIndexShip)
         {
             colourIndexShip = colourIndexBackground;
             ObscuredPrefs.SetInt(pPrefKey_Ship, colourIndexBackground);
@@ -340,7 +340,7 @@ public class ColourManager : MonoBehaviour
     // Checks if palette is unlocked or not.
     public static bool PaletteIsUnlocked(int index)
 	{
-        if ((int)Stats.instance.statSector >= index)   // Index is unlocked if the Sector record is index or greater...
+        if (Stats.instance.statSector >= index)   // Index is unlocked if the Sector record is index or greater...
         {
             return true;
         }

@@ -169,7 +169,7 @@ public class EnemySpawner : MonoBehaviour
 
     public void SpawnBoss ()
     {
-        Boss spawnedBoss = Instantiate(bossPrefab, bossSpawnPosition, Quaternion.identity) as Boss;
+        Boss spawnedBoss = Instantiate(bossPrefab, bossSpawnPosition, Quaternion.identity);
         spawnedBoss.Initialise(startDelayBetweenEnemies);
     }
 

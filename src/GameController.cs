@@ -159,7 +159,7 @@ public class GameController : MonoBehaviour
 
         if (App.instance.appConfig.logPlayerStatsToFile)
         {
-            LogEventDataToFile.reference.PlayerDied((int)ScoreManager.instance.GetFinalScore(), (int)sector, NameManager.instance.GetName());
+            LogEventDataToFile.reference.PlayerDied(ScoreManager.instance.GetFinalScore(), sector, NameManager.instance.GetName());
         }
 
         // This is a sanity check

@@ -178,7 +178,7 @@ public class GameOver : MonoBehaviour
     {
         ObscuredInt preMultipliedScore = ScoreManager.instance.GetBaseScore();
         ObscuredFloat multiplyAmount = ScoreManager.instance.GetMultiplier();
-        ObscuredFloat preRoundedScore = (int)preMultipliedScore * multiplyAmount;
+        ObscuredFloat preRoundedScore = preMultipliedScore * multiplyAmount;
         finalScore = Mathf.RoundToInt(preRoundedScore);
 
         ObscuredFloat bonusAsPercentage = (multiplyAmount - 1) * 100;
@@ -221,7 +221,7 @@ public class GameOver : MonoBehaviour
         
     private void RevealHighScore(int i)
     {
-        string shownName = (string)LocalHighScores.instance.localHighScores[i].Name;
+        string shownName = LocalHighScores.instance.localHighScores[i].Name;
         shownName = shownName.TrimStart('#');
 
         highScoreNames10[i].text = shownName;

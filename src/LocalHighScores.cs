@@ -92,34 +92,34 @@ public class LocalHighScores : MonoBehaviour
     // Pushes the Local Score structure back into the PlayerPrefs when necessary...
     public void PushScoresToSaveData()
     {
-        ObscuredPrefs.SetInt("TblValue1", (int)localHighScores[0].Score);
+        ObscuredPrefs.SetInt("TblValue1", localHighScores[0].Score);
         ObscuredPrefs.SetString("TblName1", localHighScores[0].Name);
 
-        ObscuredPrefs.SetInt("TblValue2", (int)localHighScores[1].Score);
+        ObscuredPrefs.SetInt("TblValue2", localHighScores[1].Score);
         ObscuredPrefs.SetString("TblName2", localHighScores[1].Name);
 
-        ObscuredPrefs.SetInt("TblValue3", (int)localHighScores[2].Score);
+        ObscuredPrefs.SetInt("TblValue3", localHighScores[2].Score);
         ObscuredPrefs.SetString("TblName3", localHighScores[2].Name);
 
-        ObscuredPrefs.SetInt("TblValue4", (int)localHighScores[3].Score);
+        ObscuredPrefs.SetInt("TblValue4", localHighScores[3].Score);
         ObscuredPrefs.SetString("TblName4", localHighScores[3].Name);
 
-        ObscuredPrefs.SetInt("TblValue5", (int)localHighScores[4].Score);
+        ObscuredPrefs.SetInt("TblValue5", localHighScores[4].Score);
         ObscuredPrefs.SetString("TblName5", localHighScores[4].Name);
 
-        ObscuredPrefs.SetInt("TblValue6", (int)localHighScores[5].Score);
+        ObscuredPrefs.SetInt("TblValue6", localHighScores[5].Score);
         ObscuredPrefs.SetString("TblName6", localHighScores[5].Name);
 
-        ObscuredPrefs.SetInt("TblValue7", (int)localHighScores[6].Score);
+        ObscuredPrefs.SetInt("TblValue7", localHighScores[6].Score);
         ObscuredPrefs.SetString("TblName7", localHighScores[6].Name);
 
-        ObscuredPrefs.SetInt("TblValue8", (int)localHighScores[7].Score);
+        ObscuredPrefs.SetInt("TblValue8", localHighScores[7].Score);
         ObscuredPrefs.SetString("TblName8", localHighScores[7].Name);
 
-        ObscuredPrefs.SetInt("TblValue9", (int)localHighScores[8].Score);
+        ObscuredPrefs.SetInt("TblValue9", localHighScores[8].Score);
         ObscuredPrefs.SetString("TblName9", localHighScores[8].Name);
 
-        ObscuredPrefs.SetInt("TblValue10", (int)localHighScores[9].Score);
+        ObscuredPrefs.SetInt("TblValue10", localHighScores[9].Score);
         ObscuredPrefs.SetString("TblName10", localHighScores[9].Name);
 
         App.SavePlayerPrefs();
@@ -130,16 +130,16 @@ public class LocalHighScores : MonoBehaviour
     {
         if (debugShowScoresOnGet)
         { 
-            Debug.Log("<b>HighScore 0: </b>" + localHighScores[0].Score + ", " + (string)localHighScores[0].Name + ", " + localHighScores[0].LoggedByPlayer);
-            Debug.Log("<b>HighScore 1: </b>" + localHighScores[1].Score + ", " + (string)localHighScores[1].Name + ", " + localHighScores[1].LoggedByPlayer);
-            Debug.Log("<b>HighScore 2: </b>" + localHighScores[2].Score + ", " + (string)localHighScores[2].Name + ", " + localHighScores[2].LoggedByPlayer);
-            Debug.Log("<b>HighScore 3: </b>" + localHighScores[3].Score + ", " + (string)localHighScores[3].Name + ", " + localHighScores[3].LoggedByPlayer);
-            Debug.Log("<b>HighScore 4: </b>" + localHighScores[4].Score + ", " + (string)localHighScores[4].Name + ", " + localHighScores[4].LoggedByPlayer);
-            Debug.Log("<b>HighScore 5: </b>" + localHighScores[5].Score + ", " + (string)localHighScores[5].Name + ", " + localHighScores[5].LoggedByPlayer);
-            Debug.Log("<b>HighScore 6: </b>" + localHighScores[6].Score + ", " + (string)localHighScores[6].Name + ", " + localHighScores[6].LoggedByPlayer);
-            Debug.Log("<b>HighScore 7: </b>" + localHighScores[7].Score + ", " + (string)localHighScores[7].Name + ", " + localHighScores[7].LoggedByPlayer);
-            Debug.Log("<b>HighScore 8: </b>" + localHighScores[8].Score + ", " + (string)localHighScores[8].Name + ", " + localHighScores[8].LoggedByPlayer);
-            Debug.Log("<b>HighScore 9: </b>" + localHighScores[9].Score + ", " + (string)localHighScores[9].Name + ", " + localHighScores[9].LoggedByPlayer);
+            Debug.Log("<b>HighScore 0: </b>" + localHighScores[0].Score + ", " + localHighScores[0].Name + ", " + localHighScores[0].LoggedByPlayer);
+            Debug.Log("<b>HighScore 1: </b>" + localHighScores[1].Score + ", " + localHighScores[1].Name + ", " + localHighScores[1].LoggedByPlayer);
+            Debug.Log("<b>HighScore 2: </b>" + localHighScores[2].Score + ", " + localHighScores[2].Name + ", " + localHighScores[2].LoggedByPlayer);
+            Debug.Log("<b>HighScore 3: </b>" + localHighScores[3].Score + ", " + localHighScores[3].Name + ", " + localHighScores[3].LoggedByPlayer);
+            Debug.Log("<b>HighScore 4: </b>" + localHighScores[4].Score + ", " + localHighScores[4].Name + ", " + localHighScores[4].LoggedByPlayer);
+            Debug.Log("<b>HighScore 5: </b>" + localHighScores[5].Score + ", " + localHighScores[5].Name + ", " + localHighScores[5].LoggedByPlayer);
+            Debug.Log("<b>HighScore 6: </b>" + localHighScores[6].Score + ", " + localHighScores[6].Name + ", " + localHighScores[6].LoggedByPlayer);
+            Debug.Log("<b>HighScore 7: </b>" + localHighScores[7].Score + ", " + localHighScores[7].Name + ", " + localHighScores[7].LoggedByPlayer);
+            Debug.Log("<b>HighScore 8: </b>" + localHighScores[8].Score + ", " + localHighScores[8].Name + ", " + localHighScores[8].LoggedByPlayer);
+            Debug.Log("<b>HighScore 9: </b>" + localHighScores[9].Score + ", " + localHighScores[9].Name + ", " + localHighScores[9].LoggedByPlayer);
         }
     }
 

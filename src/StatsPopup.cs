@@ -31,7 +31,7 @@ public class StatsPopup : MonoBehaviour {
 
 		// For example, 200 bullets with 50 missed gives 150 * 100 / 200 = 75. Zero bullets gives 0
 		// / 0 in float, which is NaN and not an exception.
-		float accuracy = ((int)stats.statBullets - (int)stats.statBulletsMissed) * 100f / (int)stats.statBullets;
+		float accuracy = (stats.statBullets - stats.statBulletsMissed) * 100f / stats.statBullets;
 		// Keeps the value between 0 and 100, for example when misses exceed bullets.
 		accuracy = Mathf.Clamp(accuracy, 0, 100);
 		accuracy = Mathf.Round(accuracy);

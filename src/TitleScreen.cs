@@ -63,10 +63,10 @@ public class TitleScreen : MonoBehaviour {
 		// 2 and 5 give the score from 2 and not top; an entry at 0 gives top.
 		for (int i = 0; i < LocalHighScores.instance.localHighScores.Count; i++) {
 
-			if ((bool)LocalHighScores.instance.localHighScores[i].LoggedByPlayer) {
+			if (LocalHighScores.instance.localHighScores[i].LoggedByPlayer) {
 
 				personalScoresExist = true;
-				scoreIntPersonal = (int)LocalHighScores.instance.localHighScores[i].Score;
+				scoreIntPersonal = LocalHighScores.instance.localHighScores[i].Score;
 
 				if (i != 0)
 					break;
@@ -77,14 +77,14 @@ public class TitleScreen : MonoBehaviour {
 		}
 
 		// Entry 0 is treated as the top score, so the list must have at least one entry here.
-		string localToken = (string)LocalHighScores.instance.localHighScores[0].Name;
+		string localToken = LocalHighScores.instance.localHighScores[0].Name;
 		// For example, "#Name" becomes "Name".
 		localToken = TrimNameToken(localToken);
 
 		// The translated line holds "##", which is replaced by the top scorer's name.
 		scoreStringTop = I2.Loc.LocalizationManager.GetTranslation("TITLE_HighScoreBy");
 		scoreStringTop = scoreStringTop.Replace("##", localToken);
-		scoreIntTop = (int)LocalHighScores.instance.localHighScores[0].Score;
+		scoreIntTop = LocalHighScores.instance.localHighScores[0].Score;
 
 		//Destroy any existing player remote input objects
 		var playerInput = FindObjectOfType(typeof(PlayerGameplayInput)) as PlayerGameplayInput;
