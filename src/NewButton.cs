@@ -17,7 +17,7 @@ public class NewButton : MonoBehaviour {
 	[SerializeField] private bool autoFindOutputIfEmpty = true;
 
 	/// <summary>
-	/// Must be assigned before Awake, which reads its icon, label term and highlight dialogue.
+	/// Must be assigned before Awake, which reads its icon and label term.
 	/// </summary>
 	[SerializeField] private ButtonConfig config;		// displays this information
 

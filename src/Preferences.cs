@@ -50,7 +50,7 @@ public class Preferences : MonoBehaviour
         else
         {
             settingFullScreen = Screen.fullScreen;
-            settingTATE = PlayerPrefs.GetInt ("PrefTATE", 0);
+            settingTATE = PlayerPrefs.GetInt ("PrefTATE", (int)TATEMode.Off);
         }
 
         settingVolume = PlayerPrefs.GetInt ("PrefVolume", 2);
@@ -294,7 +294,7 @@ public class Preferences : MonoBehaviour
         }
         else
         {
-            if(settingTATE == 0)
+            if(settingTATE == (int)TATEMode.Off)
             {
                 width = resolutionWidthSmall;
                 height = resolutionHeightSmall;
@@ -310,7 +310,7 @@ public class Preferences : MonoBehaviour
 
         Screen.SetResolution(width, height, settingFullScreen);
 
-        bool enabled = (settingTATE == 0 && settingFullScreen == true) ? true : false;
+        bool enabled = (settingTATE == (int)TATEMode.Off && settingFullScreen == true) ? true : false;
         BorderArtworkManager.instance.SetFullArtworkEnabled(enabled);
     }
 

@@ -44,7 +44,7 @@ public class TATEModeManager : MonoBehaviour
 
     private static void ApplyBoolSettingBasedOnIntValue(int setting)
     {
-        if(setting == 0)
+        if(setting == (int)TATEMode.Off)
         {
             portraitMode = false;
         }

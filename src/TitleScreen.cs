@@ -173,7 +173,7 @@ public class TitleScreen : MonoBehaviour {
 
 	private void PlayTitleMusic() {
 
-		// Music is skipped only when all three conditions hold; otherwise track 0 plays.
+		// Music is skipped when all three conditions hold; otherwise the main music starts with no delay.
 		if (Jukebox.reference.preventPlayIfAttractModeMuted &&	// arcade cab has the option set
 			App.instance.appConfig.platform == Platform.Arcade &&		// on the arcade platform
 			MuteAttractMode.muteAttractMode) {		// user has triggered mute by pressing mute button
